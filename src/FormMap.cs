@@ -1,0 +1,267 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace CharPad
+{
+	public partial class FormMap: System.Windows.Forms.Form
+	{
+		private unsafe C64_CharProject* prj;
+		private System.Drawing.Bitmap bmp_buf;
+		private int zoom;
+		private int px, py;
+		private bool data_modified;
+		private bool selection_modified;
+
+		public unsafe FormMap(System.Windows.Forms.Form Parent, C64_CharProject* pp)
+		{
+			// Auto-scaling is switched off before the designer code runs, so the 640×400 picture
+			// box keeps exact pixel sizes and the 40×25 resize math stays correct.
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+
+			InitializeComponent();
+
+			prj = pp;
+			// The zoom is reset to 2 here because the zoom field starts at 0 and the bitmap built
+			// next depends on it.
+			ResetForm(true);
+
+			this.MakeBitmap();
+			this.UpdateForm();
+
+		}
+
+		/// <summary>
+		/// Closing by the user only hides the window, so the same instance and its buffer survive
+		/// and can be shown again. Closes for any other reason, such as application exit, go ahead.
+		/// </summary>
+		private void FormMap_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		{
+			if (e.CloseReason == System.Windows.Forms.CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				this.Hide();
+				this.Parent.Refresh();
+			}
+			else
+			{
+				e.Cancel = false;
+			}
+		}
+
+		public unsafe void ResetForm(bool include_zoom)
+		{
+			this.scb_ScrollX.Value = 0;
+			this.scb_ScrollY.Value = 0;
+
+			this.btn_Grid.Checked = true;
+			this.btn_Shades.Checked = false;
+
+			if (include_zoom)
+			{
+				zoom = 2;
+			}
+
+			this.UpdateForm();
+		}
+
+		/// <summary>
+		/// The project is flagged only when the mouse is released, so a whole stroke counts as one
+		/// edit. This relies on the data_modified field being set during the stroke.
+		/// </summary>
+		private unsafe void pbx_Map_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if (data_modified)
+			{
+				Module1.SetLinkedUpdateCompleted(prj);
+				prj->data_modified = 1;
+			}
+		}
+
+		private void pbx_Map_MouseLeave(object sender, System.EventArgs e)
+		{
+			toolStripStatusLabel1.Text = "Ready";
+		}
+
+		/// <summary>
+		/// The bitmap is rebuilt before the refresh so the paint step draws at the new client size.
+		/// </summary>
+		private void FormMap_ClientSizeChanged(object sender, System.EventArgs e)
+		{
+			MakeBitmap();
+			pbx_Map.Refresh();
+			UpdateForm();
+		}
+
+		private void scb_ScrollX_ValueChanged(object sender, System.EventArgs e)
+		{
+			MakeBitmap();
+			pbx_Map.Refresh();
+		}
+
+		private void scb_ScrollY_ValueChanged(object sender, System.EventArgs e)
+		{
+			MakeBitmap();
+			pbx_Map.Refresh();
+		}
+
+		/// <summary>
+		/// The tool buttons act as a radio group. Each handler clears every other tool, so any new
+		/// tool has to be added to all six handlers.
+		/// </summary>
+		private void btn_Select_Click(object sender, System.EventArgs e)
+		{
+			btn_Select.Checked = true;
+			btn_Pen1.Checked = false;
+			btn_Pen2.Checked = false;
+			btn_Flood.Checked = false;
+			btn_Dropper.Checked = false;
+			btn_Pan.Checked = false;
+
+			this.MakeBitmap();
+			this.pbx_Map.Refresh();
+		}
+
+		private void btn_Pen1_Click(object sender, System.EventArgs e)
+		{
+			btn_Select.Checked = false;
+			btn_Pen1.Checked = true;
+			btn_Pen2.Checked = false;
+			btn_Flood.Checked = false;
+			btn_Dropper.Checked = false;
+			btn_Pan.Checked = false;
+
+			this.MakeBitmap();
+			this.pbx_Map.Refresh();
+		}
+
+		private void btn_Pen2_Click(object sender, System.EventArgs e)
+		{
+			btn_Select.Checked = false;
+			btn_Pen1.Checked = false;
+			btn_Pen2.Checked = true;
+			btn_Flood.Checked = false;
+			btn_Dropper.Checked = false;
+			btn_Pan.Checked = false;
+
+			this.MakeBitmap();
+			this.pbx_Map.Refresh();
+		}
+
+		private void btn_Flood_Click(object sender, System.EventArgs e)
+		{
+			btn_Select.Checked = false;
+			btn_Pen1.Checked = false;
+			btn_Pen2.Checked = false;
+			btn_Flood.Checked = true;
+			btn_Dropper.Checked = false;
+			btn_Pan.Checked = false;
+
+			this.MakeBitmap();
+			this.pbx_Map.Refresh();
+		}
+
+		private void btn_Dropper_Click(object sender, System.EventArgs e)
+		{
+			btn_Select.Checked = false;
+			btn_Pen1.Checked = false;
+			btn_Pen2.Checked = false;
+			btn_Flood.Checked = false;
+			btn_Dropper.Checked = true;
+			btn_Pan.Checked = false;
+
+			this.MakeBitmap();
+			this.pbx_Map.Refresh();
+		}
+
+		private void btn_Pan_Click(object sender, System.EventArgs e)
+		{
+			btn_Select.Checked = false;
+			btn_Pen1.Checked = false;
+			btn_Pen2.Checked = false;
+			btn_Flood.Checked = false;
+			btn_Dropper.Checked = false;
+			btn_Pan.Checked = true;
+
+			this.MakeBitmap();
+			this.pbx_Map.Refresh();
+		}
+
+		private void btn_Shades_Click(object sender, System.EventArgs e)
+		{
+			if (this.btn_Shades.Checked)
+				this.btn_Shades.Checked = false;
+			else
+				this.btn_Shades.Checked = true;
+
+			this.MakeBitmap();
+			this.pbx_Map.Refresh();
+		}
+
+		private void btn_Grid_Click(object sender, System.EventArgs e)
+		{
+			if (this.btn_Grid.Checked)
+				this.btn_Grid.Checked = false;
+			else
+				this.btn_Grid.Checked = true;
+
+			this.MakeBitmap();
+			this.pbx_Map.Refresh();
+		}
+
+		private void btn_4025_Click(object sender, System.EventArgs e)
+		{
+			// One character is 8 pixels times zoom, so at zoom 2 a 40×25 screen needs 640×400
+			// pixels. The form grows or shrinks by the gap between that and the picture box, and
+			// the anchored picture box takes up the change.
+			int bmp_chr = (zoom * 8);
+			int diff_x, diff_y;
+			int bmp_width = (bmp_chr * 40);
+			int bmp_height = (bmp_chr * 25);
+
+			diff_x = (bmp_width - pbx_Map.Width);
+			diff_y = (bmp_height - pbx_Map.Height);
+
+			this.Width = this.Width + diff_x;
+			this.Height = this.Height + diff_y;
+			MakeBitmap();
+			UpdateForm();
+
+		}
+
+		/// <summary>
+		/// Zoom stays between 1 and 10. A click at either limit does nothing and does not redraw.
+		/// </summary>
+		private void btn_ZoomOut_Click(object sender, System.EventArgs e)
+		{
+			if (zoom > 1)
+			{
+				zoom--;
+				this.MakeBitmap();
+				this.UpdateForm();
+			}
+		}
+
+		private void btn_ZoomIn_Click(object sender, System.EventArgs e)
+		{
+			if (zoom < 10)
+			{
+				zoom++;
+				this.MakeBitmap();
+				this.UpdateForm();
+			}
+		}
+
+		private void btn_Smooth_Click(object sender, System.EventArgs e)
+		{
+			if (this.btn_Smooth.Checked)
+				this.btn_Smooth.Checked = false;
+			else
+				this.btn_Smooth.Checked = true;
+
+			this.MakeBitmap();
+			this.pbx_Map.Refresh();
+		}
+	}
+}
