@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using static CharPad.Module1;
 
 namespace CharPad
 {
@@ -27,6 +28,7 @@ namespace CharPad
         private FormMap formMap;
         private FormImportVice formImportVice;
         private string appName;
+        private bool shownTileMode = true;
 
         #region Form init and destroy
         public unsafe Form1()
@@ -294,6 +296,52 @@ namespace CharPad
             dlg_OpenProject.FileName = FileName;
             dlg_SaveProject.FileName = FileName;
         }
+
+        /// <summary>
+        /// Sets the Edit, Tools and tile menu items from the active window and the project, and
+        /// shows or hides the tile windows when the tile system is switched.
+        /// </summary>
+        public unsafe void UpdateForm()
+        {
+            Form active = ActiveMdiChild;
+            bool tileMode = project1->TileMode != 0;
+            bool chars = active == formChars || active == formCharEdit;
+            bool tiles = tileMode && (active == formTiles || active == formTileEdit);
+            bool map = active == formMap;
+            bool pixels = chars || tiles;
+
+            project1->ResetStates = 0;
+
+            mnu_Undo.Enabled = btn_Undo.Enabled = CharProject_UndoAvailable(project1, false);
+            mnu_Redo.Enabled = btn_Redo.Enabled = CharProject_UndoAvailable(project1, true);
+            mnu_SelectAll.Enabled = mnu_Clear.Enabled = pixels || map;
+            mnu_Cut.Enabled = btn_Cut.Enabled = pixels || map;
+            mnu_Copy.Enabled = btn_Copy.Enabled = pixels || map;
+            mnu_Paste.Enabled = btn_Paste.Enabled = pixels || map;
+            mnu_ScrollUp.Enabled = btn_ScrollUp.Enabled = pixels || map;
+            mnu_ScrollDown.Enabled = btn_ScrollDown.Enabled = pixels || map;
+            mnu_ScrollLeft.Enabled = btn_ScrollLeft.Enabled = pixels || map;
+            mnu_ScrollRight.Enabled = btn_ScrollRight.Enabled = pixels || map;
+            mnu_FlipLR.Enabled = btn_FlipLR.Enabled = pixels || map;
+            mnu_FlipTB.Enabled = btn_FlipTB.Enabled = pixels || map;
+            mnu_ReflectLR.Enabled = btn_ReflectLR.Enabled = pixels;
+            mnu_ReflectTB.Enabled = btn_ReflectTB.Enabled = pixels;
+            mnu_Negative.Enabled = pixels;
+            mnu_ReverseOrder.Enabled = pixels;
+            mnu_PixelSwap.Enabled = pixels && project1->mode != 0;
+
+            mnu_Decompress.Enabled = btn_Decompress.Enabled = tileMode && project1->cset_compressed != 0;
+            mnu_ViewTiles.Enabled = mnu_ViewTileEditor.Enabled = tileMode;
+            mnu_BinaryImportTiles.Enabled = mnu_BinaryExportTiles.Enabled = mnu_BinaryExportTileAttribs.Enabled = tileMode;
+            mnu_BitmapExportTiles.Enabled = tileMode;
+
+            if (tileMode != shownTileMode)
+            {
+                shownTileMode = tileMode;
+                formTiles.Visible = tileMode;
+                formTileEdit.Visible = tileMode;
+            }
+        }
         #endregion
         #region Form Event Handlers
         /// <summary>
@@ -394,6 +442,35 @@ namespace CharPad
         }
         #endregion
         #region Menu Event Handlers
+        /// <summary>
+        /// Replaces the project with a new one, the way a bitmap import does.
+        /// </summary>
+        unsafe private void mnu_NewProject_Click(object sender, EventArgs e)
+        {
+            timer1.Stop();
+
+            DestroyChildForms();
+            CharProject_Delete(project1);
+            project1 = CharProject_New();
+
+            CharProject_InitRuntime(project1);
+            CharProject_ProjectUpdated(project1);
+            SetFileName("Untitled.ctm");
+
+            CreateChildForms();
+            ShowChildForms();
+            LayoutChildForms();
+
+            // force a refresh to the forms
+            project1->RedrawAll = 1;
+            project1->ResetStates = 1;
+            project1->ReRenderChars = 1;
+            project1->ReRenderTiles = 1;
+            project1->ReRenderMap = 1;
+
+            timer1.Start();
+        }
+
         /// <summary>
         /// The timer is stopped while the dialog is open and the file loads, so no tick renders a
         /// project that is only partly replaced.
@@ -997,7 +1074,7 @@ namespace CharPad
             if (charCompressDlg.ShowDialog() == DialogResult.OK)
             {
                 // run undo check to store state for undo
-                CharProject_UndoCheckpoint(project1->CharArray);
+                CharProject_UndoCheckpoint(project1);
 
                 // Duplicates are removed before unused items are removed, so tiles and characters
                 // left unreferenced by the merge are then dropped. Material sorting runs last, on

@@ -185,7 +185,7 @@ public unsafe partial class FormCharEdit : Form
 		// Runs once per stroke, on release. After the Module1 call, the bytes at offsets 41 to 44
 		// of the project are set to 1 to flag the data as changed. These offsets must match the
 		// layout of C64_CharProject.
-		Module1.qw(this.prj);
+		Module1.CharProject_DataChanged(this.prj);
 		*((sbyte*)this.prj + 41) = 1;
 		*((sbyte*)this.prj + 42) = 1;
 		*((sbyte*)this.prj + 43) = 1;
@@ -220,6 +220,33 @@ public unsafe partial class FormCharEdit : Form
 		this.btn_Pen1.Checked = false;
 		this.btn_Pen2.Checked = false;
 		this.btn_Flood.Checked = true;
+	}
+
+	/// <summary>
+	/// Draws the selected character enlarged in its colours, with a pixel grid (two pixels wide
+	/// in a multi-colour cell).
+	/// </summary>
+	private unsafe void pbx_Edit_Paint(object? sender, PaintEventArgs e)
+	{
+		uint chr = this.prj->CharArray->Selected;
+		int col = Module1.CellColour(this.prj, chr, -1);
+		int pw = this.pbx_Edit.Width / 8;
+		int ph = this.pbx_Edit.Height / 8;
+		int step = this.prj->mode != 0 && col >= 8 ? 2 : 1;
+		for (int y = 0; y < 8; y++)
+			for (int x = 0; x < 8; x++)
+			{
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(Module1.PixelColour(this.prj, chr, x, y, col, false))))
+					e.Graphics.FillRectangle(brush, x * pw, y * ph, pw, ph);
+			}
+
+		using (Pen pen_grid = new Pen(Color.FromArgb(-13421773)))
+		{
+			for (int x = 0; x < 8; x = x + step)
+				e.Graphics.DrawLine(pen_grid, x * pw, 0, x * pw, 8 * ph);
+			for (int y = 0; y < 8; y++)
+				e.Graphics.DrawLine(pen_grid, 0, y * ph, 8 * pw, y * ph);
+		}
 	}
 
 	protected override void Dispose(bool disposing)

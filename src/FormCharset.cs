@@ -462,6 +462,20 @@ public unsafe partial class FormCharset : Form
 		this.pbx_Chars.Refresh();
 	}
 
+	/// <summary>
+	/// Sets the scroll range, quantity box and data size from the project and repaints.
+	/// </summary>
+	public unsafe void UpdateForm()
+	{
+		int bl7 = this.zoom * 8;
+		int B_Num_H = Math.Max(1, this.pbx_Chars.Width / bl7);
+		int rows = ((int)this.prj->CharArray->Quantity + B_Num_H - 1) / B_Num_H;
+		this.scb_Scroll.Maximum = Math.Max(0, rows - this.pbx_Chars.Height / bl7);
+		this.tstbx_Quantity.Text = this.prj->CharArray->Quantity.ToString();
+		this.toolStripStatusLabel2.Text = "Data Size: " + this.prj->CharArray->Quantity * 8 + " Bytes";
+		this.pbx_Chars.Refresh();
+	}
+
 	protected override void Dispose(bool disposing)
 	{
 		if (disposing)

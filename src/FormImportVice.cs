@@ -636,9 +636,9 @@ public partial class FormImportVice : Form
 
 	private unsafe void ConfigureControls()
 	{
-		// A TileMapWidth of zero means the project has no tile layer, so the tile controls are
+		// With the tile system off the project has no tile layer, so the tile controls are
 		// greyed out and disabled.
-		if (this.prj->TileMapWidth == 0)
+		if (this.prj->TileMode == 0)
 		{
 			this.lbl_Tiles.ForeColor = Color.FromKnownColor(KnownColor.GrayText);
 			this.lbl_TilesOffset.ForeColor = Color.FromKnownColor(KnownColor.GrayText);
@@ -707,9 +707,9 @@ public partial class FormImportVice : Form
 		// e.g. step 3 gives 0x1800.
 		this.RipCharData(scb_Chars.Value * 0x0800);
 
-		this.prj->hasDataFont = 1;
-		this.prj->hasDataAttribs = 1;
-		this.prj->hasDataTiles = 1;
+		this.prj->ReRenderChars = 1;
+		this.prj->ReRenderTiles = 1;
+		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void scb_CharAttribs_ValueChanged(object sender, EventArgs e)
@@ -720,9 +720,9 @@ public partial class FormImportVice : Form
 		if (this.prj->CharacterColorMode == 2)
 			this.RipAttribData(scb_CharAttribs.Value * 0x0100 + (int)upd_CharAttribsOffset.Value);
 
-		this.prj->hasDataFont = 1;
-		this.prj->hasDataAttribs = 1;
-		this.prj->hasDataTiles = 1;
+		this.prj->ReRenderChars = 1;
+		this.prj->ReRenderTiles = 1;
+		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void scb_Tiles_ValueChanged(object sender, EventArgs e)
@@ -731,9 +731,9 @@ public partial class FormImportVice : Form
 		int pal = cbx_TileDataFormat.SelectedIndex;
 		RipTileData(scb_Tiles.Value * 0x0100 + (int)upd_TilesOffset.Value, pal);
 
-		this.prj->hasDataFont = 1;
-		this.prj->hasDataAttribs = 1;
-		this.prj->hasDataTiles = 1;
+		this.prj->ReRenderChars = 1;
+		this.prj->ReRenderTiles = 1;
+		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void scb_Map_ValueChanged(object sender, EventArgs e)
@@ -748,7 +748,7 @@ public partial class FormImportVice : Form
 
 		// Map changes flag only tile data, unlike the character and attribute handlers, which flag
 		// font, attributes and tiles.
-		this.prj->hasDataTiles = 1;
+		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void upd_MapCipherXor_ValueChanged(object sender, EventArgs e)
@@ -759,7 +759,7 @@ public partial class FormImportVice : Form
 		int ror = (int)upd_MapCipherRor.Value;
 		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, mode, xor, ror);
 
-		this.prj->hasDataTiles = 1;
+		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void upd_MapCipherRor_ValueChanged(object sender, EventArgs e)
@@ -770,7 +770,7 @@ public partial class FormImportVice : Form
 		int ror = (int)upd_MapCipherRor.Value;
 		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, mode, xor, ror);
 
-		this.prj->hasDataTiles = 1;
+		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void cbx_TileDataFormat_SelectedIndexChanged(object sender, EventArgs e)
@@ -778,8 +778,8 @@ public partial class FormImportVice : Form
 		int pal = cbx_TileDataFormat.SelectedIndex;
 		RipTileData((int)(scb_Tiles.Value * 0x0100 + upd_TilesOffset.Value), pal);
 
-		this.prj->hasDataAttribs = 1;
-		this.prj->hasDataTiles = 1;
+		this.prj->ReRenderTiles = 1;
+		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void cbx_MapDataFormat_SelectedIndexChanged(object sender, EventArgs e)
@@ -789,7 +789,7 @@ public partial class FormImportVice : Form
 		int ror = (int)upd_MapCipherRor.Value;
 		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, mode, xor, ror);
 
-		this.prj->hasDataTiles = 1;
+		this.prj->ReRenderMap = 1;
 	}
 
 	private void btn_Ok_Click(object sender, EventArgs e)

@@ -74,8 +74,8 @@ namespace CharPad
 		{
 			if (data_modified)
 			{
-				Module1.SetLinkedUpdateCompleted(prj);
-				prj->data_modified = 1;
+				Module1.CharProject_DataChanged(prj);
+				prj->ResetStates = 1;
 			}
 		}
 
@@ -262,6 +262,100 @@ namespace CharPad
 
 			this.MakeBitmap();
 			this.pbx_Map.Refresh();
+		}
+
+		/// <summary>
+		/// Size in pixels of one map cell at 1:1: a tile with the tile system on, else a character.
+		/// </summary>
+		private unsafe Size CellSize()
+		{
+			if (prj->TileMode != 0)
+				return new Size((int)prj->TileArray->Width * 8, (int)prj->TileArray->Height * 8);
+			return new Size(8, 8);
+		}
+
+		/// <summary>
+		/// Rebuilds the unscaled buffer of the cells in view from the scroll position; zoom is
+		/// applied by Paint.
+		/// </summary>
+		public unsafe void MakeBitmap()
+		{
+			Size cell = CellSize();
+			C64_TileMap* map = prj->Map;
+			int cols = Math.Min(pbx_Map.Width / (cell.Width * zoom) + 1, (int)map->Width - scb_ScrollX.Value);
+			int rows = Math.Min(pbx_Map.Height / (cell.Height * zoom) + 1, (int)map->Height - scb_ScrollY.Value);
+			int x0 = scb_ScrollX.Value, y0 = scb_ScrollY.Value;
+			bool shades = btn_Shades.Checked;
+
+			if (bmp_buf != null)
+				bmp_buf.Dispose();
+			bmp_buf = Module1.Paint(cols * cell.Width, rows * cell.Height, (px, stride) =>
+			{
+				for (int y = 0; y < rows; y++)
+					for (int x = 0; x < cols; x++)
+					{
+						uint v = map->Data[(y0 + y) * map->Width + x0 + x];
+						int* dst = px + y * cell.Height * stride + x * cell.Width;
+						if (prj->TileMode != 0)
+							Module1.DrawTile(dst, stride, prj, v, shades, false);
+						else
+							Module1.DrawChar(dst, stride, prj, v, Module1.CellColour(prj, v, -1), shades, false);
+					}
+			});
+		}
+
+		/// <summary>
+		/// Sets the scroll ranges, size boxes and data size from the project and repaints.
+		/// </summary>
+		public unsafe void UpdateForm()
+		{
+			Size cell = CellSize();
+			C64_TileMap* map = prj->Map;
+
+			scb_ScrollX.Maximum = Math.Max(0, (int)map->Width - pbx_Map.Width / (cell.Width * zoom));
+			scb_ScrollY.Maximum = Math.Max(0, (int)map->Height - pbx_Map.Height / (cell.Height * zoom));
+			tstbx_Width.Text = map->Width.ToString();
+			tstbx_Height.Text = map->Height.ToString();
+			toolStripStatusLabel2.Text = "Data Size: " + map->Width * map->Height + " Bytes";
+			pbx_Map.Refresh();
+		}
+
+		private unsafe void pbx_Map_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		{
+			Size cell = CellSize();
+			int cw = cell.Width * zoom, ch = cell.Height * zoom;
+			C64_TileMap* map = prj->Map;
+
+			e.Graphics.CompositingMode = CompositingMode.SourceCopy;
+			e.Graphics.PixelOffsetMode = PixelOffsetMode.Half;
+			e.Graphics.InterpolationMode = btn_Smooth.Checked ? InterpolationMode.Bilinear : InterpolationMode.NearestNeighbor;
+			if (bmp_buf == null)
+				return;
+			e.Graphics.DrawImage(bmp_buf, 0, 0, bmp_buf.Width * zoom, bmp_buf.Height * zoom);
+			e.Graphics.CompositingMode = CompositingMode.SourceOver;
+
+			if (btn_Grid.Checked)
+			{
+				using (Pen pen_grid = new Pen(Color.FromArgb(-13421773)))
+				{
+					pen_grid.DashStyle = DashStyle.Dash;
+					for (int i = 0; i <= bmp_buf.Width * zoom; i += cw)
+						e.Graphics.DrawLine(pen_grid, i, 0, i, bmp_buf.Height * zoom);
+					for (int j = 0; j <= bmp_buf.Height * zoom; j += ch)
+						e.Graphics.DrawLine(pen_grid, 0, j, bmp_buf.Width * zoom, j);
+				}
+			}
+
+			// the selection rectangle
+			if (map->SelW > 0 && map->SelH > 0)
+			{
+				using (Pen pen_sel = new Pen(Color.White))
+				{
+					pen_sel.DashStyle = DashStyle.Dot;
+					e.Graphics.DrawRectangle(pen_sel, ((int)map->SelX - scb_ScrollX.Value) * cw, ((int)map->SelY - scb_ScrollY.Value) * ch,
+						(int)map->SelW * cw - 1, (int)map->SelH * ch - 1);
+				}
+			}
 		}
 	}
 }

@@ -621,10 +621,10 @@ namespace CharPad
             UpdateForm();
             // Redraw flags are set after UpdateForm; the other views read them to repaint with the
             // new mode.
-            prj->refresh.redrawCharEd =
-            prj->refresh.redrawCharSet =
-            prj->refresh.redrawMaterialsEd =
-            prj->refresh.redrawTileMap = 1;
+            prj->RedrawAll =
+            prj->ReRenderChars =
+            prj->ReRenderTiles =
+            prj->ReRenderMap = 1;
         }
 
         private void rdo_MulticolourOff_MouseClick(object sender, MouseEventArgs e)
@@ -634,78 +634,78 @@ namespace CharPad
 
             prj->mode = 0;
             UpdateForm();
-            prj->refresh.redrawCharEd =
-            prj->refresh.redrawCharSet =
-            prj->refresh.redrawMaterialsEd =
-            prj->refresh.redrawTileMap = 1;
+            prj->RedrawAll =
+            prj->ReRenderChars =
+            prj->ReRenderTiles =
+            prj->ReRenderMap = 1;
         }
 
         private void rdo_ColourGlobal_MouseClick(object sender, MouseEventArgs e)
         {
-            if (prj->cmethod == 0)
+            if (prj->CharacterColorMode == 0)
                 return;
 
             // Going back to global colouring never asks and always passes true for translation to
             // Module1.conv.
             Module1.conv(prj, 0, true);
             UpdateForm();
-            prj->refresh.redrawCharEd =
-            prj->refresh.redrawCharSet =
-            prj->refresh.redrawMaterialsEd =
-            prj->refresh.redrawTileMap = 1;
+            prj->RedrawAll =
+            prj->ReRenderChars =
+            prj->ReRenderTiles =
+            prj->ReRenderMap = 1;
 
         }
 
         private void rdo_ColourPerTile_MouseClick(object sender, MouseEventArgs e)
         {
-            if (prj->cmethod == 1)
+            if (prj->CharacterColorMode == 1)
                 return;
 
             bool trans = false;
 
             // Only a move to a higher method number asks about translating; going down from 2 to 1
             // passes false.
-            if (prj->cmethod < 1 && MessageBox.Show("The project's colouring method is about to be upgraded." +
+            if (prj->CharacterColorMode < 1 && MessageBox.Show("The project's colouring method is about to be upgraded." +
                 "\r\n\r\nWould you like to translate the colouring from the current method " +
                 "to the new one?", "CharPad", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes)
                 trans = true;
 
             Module1.conv(prj, 1, trans);
             UpdateForm();
-            prj->refresh.redrawCharEd =
-            prj->refresh.redrawCharSet =
-            prj->refresh.redrawMaterialsEd =
-            prj->refresh.redrawTileMap = 1;
+            prj->RedrawAll =
+            prj->ReRenderChars =
+            prj->ReRenderTiles =
+            prj->ReRenderMap = 1;
 
         }
 
         private void rdo_ColourPerChar_MouseClick(object sender, MouseEventArgs e)
         {
-            if (prj->cmethod == 2)
+            if (prj->CharacterColorMode == 2)
                 return;
 
             bool trans = false;
 
             // Any move from method 0 or 1 is an upgrade and asks; No still converts, just without
             // translation.
-            if (prj->cmethod < 2 && MessageBox.Show("The project's colouring method is about to be upgraded." +
+            if (prj->CharacterColorMode < 2 && MessageBox.Show("The project's colouring method is about to be upgraded." +
                 "\r\n\r\nWould you like to translate the colouring from the current method " +
                 "to the new one?", "CharPad", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes)
                 trans = true;
 
             Module1.conv(prj, 2, trans);
             UpdateForm();
-            prj->refresh.redrawCharEd =
-            prj->refresh.redrawCharSet =
-            prj->refresh.redrawMaterialsEd =
-            prj->refresh.redrawTileMap = 1;
+            prj->RedrawAll =
+            prj->ReRenderChars =
+            prj->ReRenderTiles =
+            prj->ReRenderMap = 1;
         }
 
         private void rdo_TileSystemOn_MouseClick(object sender, MouseEventArgs e)
         {
             FormTileSizeDialog form = null;
 
-            if (prj->tilesys == 1)
+            if (prj->TileMode == 1)
                 return;
 
             // A new dialog is made on each click and is not disposed here.
@@ -713,16 +713,15 @@ namespace CharPad
 
             if (form.ShowDialog() == DialogResult.OK)
             {
-                // Width and Height are the dialog form's own sizes as read here, passed as the
-                // tile size.
-                Module1.settile(prj, form.Width, form.Height);
+                // The tile size chosen in the dialog.
+                Module1.settile(prj, form.TileWidth, form.TileHeight);
 
                 UpdateForm();
-                prj->refresh.redrawMap =
-                prj->refresh.redrawCharEd =
-                prj->refresh.redrawCharSet =
-                prj->refresh.redrawMaterialsEd =
-                prj->refresh.redrawTileMap = 1;
+                prj->ResetStates =
+                prj->RedrawAll =
+                prj->ReRenderChars =
+                prj->ReRenderTiles =
+                prj->ReRenderMap = 1;
             }
             else
             {
@@ -734,7 +733,7 @@ namespace CharPad
 
         private void rdo_TileSystemOff_MouseClick(object sender, MouseEventArgs e)
         {
-            if (prj->tilesys == 0)
+            if (prj->TileMode == 0)
                 return;
 
             // On Cancel the data is left alone, but UpdateForm still runs and the redraw flags are
@@ -750,11 +749,11 @@ namespace CharPad
             }
 
             UpdateForm();
-            prj->refresh.redrawMap =
-            prj->refresh.redrawCharEd =
-            prj->refresh.redrawCharSet =
-            prj->refresh.redrawMaterialsEd =
-            prj->refresh.redrawTileMap = 1;
+            prj->ResetStates =
+            prj->RedrawAll =
+            prj->ReRenderChars =
+            prj->ReRenderTiles =
+            prj->ReRenderMap = 1;
         }
 
         /// <summary>
@@ -764,6 +763,46 @@ namespace CharPad
         private void FormProject_Activated(object sender, EventArgs e)
         {
             UpdateForm();
+        }
+
+        /// <summary>
+        /// Sets the pen panels, radio buttons and palettes from the project.
+        /// </summary>
+        public void UpdateForm()
+        {
+            pnl_PenTransp.BackColor = Color.FromArgb(Module1.Palette[prj->cibuf[15]]);
+            pnl_PenMulti1.BackColor = Color.FromArgb(Module1.Palette[prj->cibuf[16]]);
+            pnl_PenMulti2.BackColor = Color.FromArgb(Module1.Palette[prj->cibuf[17]]);
+            pnl_PenChar.BackColor = Color.FromArgb(Module1.Palette[prj->cibuf[18]]);
+
+            rdo_PenTransp.Checked = prj->pen == 0;
+            rdo_PenMulti1.Checked = prj->pen == 1;
+            rdo_PenMulti2.Checked = prj->pen == 2;
+            rdo_PenChar.Checked = prj->pen == 3;
+            rdo_MulticolourOn.Checked = prj->mode != 0;
+            rdo_MulticolourOff.Checked = prj->mode == 0;
+            rdo_ColourGlobal.Checked = prj->CharacterColorMode == 0;
+            rdo_ColourPerTile.Checked = prj->CharacterColorMode == 1;
+            rdo_ColourPerChar.Checked = prj->CharacterColorMode == 2;
+            rdo_TileSystemOn.Checked = prj->TileMode != 0;
+            rdo_TileSystemOff.Checked = prj->TileMode == 0;
+
+            pbx_PaletteColours.Refresh();
+            pbx_PaletteMaterials.Refresh();
+        }
+
+        private void pbx_PaletteMaterials_Paint(object sender, PaintEventArgs e)
+        {
+            int w = pbx_PaletteMaterials.Width;
+            int h = pbx_PaletteMaterials.Height;
+            float x0 = (float)(w / 8.0);
+            float y0 = (float)(h / 2.0);
+            e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.Bilinear;
+            e.Graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
+            e.Graphics.DrawImage(imageList1.Images[2], 0, 0, w, h);
+            // the current material is marked like the current colour
+            int m = prj->material;
+            e.Graphics.DrawImage(imageList2.Images[1], (m & 7) * x0, ((m & 8) >> 3) * y0, x0, y0);
         }
     }
 }

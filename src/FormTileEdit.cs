@@ -262,15 +262,15 @@ namespace CharPad
 
 		unsafe private void pbx_Edit_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			// Module1.qw runs only when a tool is checked, but the redraw flags below are set on
+			// CharProject_DataChanged runs only when a tool is checked, but the redraw flags below are set on
 			// every mouse-up.
 			if (btn_Pen1.Checked || btn_Pen2.Checked || btn_Flood.Checked || btn_Char.Checked)
-				Module1.qw(prj);
+				Module1.CharProject_DataChanged(prj);
 
-			prj->need_redraw_edit = 1;
-			prj->need_redraw_tile = 1;
-			prj->need_redraw_cols = 1;
-			prj->need_redraw_chrs = 1;
+			prj->ResetStates = 1;
+			prj->ReRenderTiles = 1;
+			prj->ReRenderMap = 1;
+			prj->ReRenderChars = 1;
 		}
 
 		private void pbx_Edit_MouseLeave(object sender, System.EventArgs e)
@@ -357,14 +357,14 @@ namespace CharPad
 			
 					if (dr == DialogResult.Yes)
 					{
-						Module1.rt(prj);
-						Module1.qw(prj);
-						prj->need_redraw_edit = 1;
-						prj->need_redraw_tile = 1;
-						prj->need_redraw_cols = 1;
-						prj->need_redraw_chrs = 1;
+						Module1.CharProject_DecompressAllData(prj);
+						Module1.CharProject_DataChanged(prj);
+						prj->ResetStates = 1;
+						prj->ReRenderTiles = 1;
+						prj->ReRenderMap = 1;
+						prj->ReRenderChars = 1;
 						// Unlike a mouse-up, this also marks the border view for redraw.
-						prj->need_redraw_bord = 1;
+						prj->RedrawAll = 1;
 
 						return true;
 					}
@@ -377,5 +377,40 @@ namespace CharPad
 					return false;
 		}
 
+
+		/// <summary>
+		/// Rebuilds the unscaled buffer of the selected tile; zoom is applied by Paint.
+		/// </summary>
+		unsafe public void MakeBitmap()
+		{
+			C64_TileArray* tiles = prj->TileArray;
+			if (bmp_buf != null) bmp_buf.Dispose();
+			bmp_buf = Module1.Paint((int)tiles->Width * 8, (int)tiles->Height * 8,
+				(px, stride) => Module1.DrawTile(px, stride, prj, tiles->Selected, false, false));
+		}
+
+		unsafe public void UpdateForm()
+		{
+			pbx_Edit.Size = new System.Drawing.Size((int)prj->TileArray->Width * 8 * zoom, (int)prj->TileArray->Height * 8 * zoom);
+			pbx_Edit.Refresh();
+		}
+
+		unsafe private void pbx_Edit_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		{
+			int cw = 8 * zoom;
+			e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+			e.Graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
+			if (bmp_buf != null)
+				e.Graphics.DrawImage(bmp_buf, 0, 0, bmp_buf.Width * zoom, bmp_buf.Height * zoom);
+
+			// cell grid
+			using (Pen pen_grid = new Pen(Color.FromArgb(-13421773)))
+			{
+				for (int x = cw; x < pbx_Edit.Width; x += cw)
+					e.Graphics.DrawLine(pen_grid, x, 0, x, pbx_Edit.Height);
+				for (int y = cw; y < pbx_Edit.Height; y += cw)
+					e.Graphics.DrawLine(pen_grid, 0, y, pbx_Edit.Width, y);
+			}
+		}
 	}
 }

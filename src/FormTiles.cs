@@ -412,7 +412,7 @@ namespace CharPad
         private unsafe void tstbx_Quantity_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Without a project or a loaded charset, key presses are ignored.
-            if (prj == null || prj->Chars == 0 || prj->Has_Charset == 0)
+            if (prj == null || prj->TileArray == null || prj->TileMode == 0)
                 return;
 
             // Only Enter (character 13) applies the quantity.
@@ -426,12 +426,12 @@ namespace CharPad
                 {
                     // The length is set first, so that q-1 is a valid last tile index for the
                     // selection that follows.
-                    Module1.Set_CharsetLength(prj->Chars, q);
-				    Module1.DetermineChar_SelectedTile(prj->Chars_Selects, ((uint)q)-1);
-				    Module1.Reset_Chars(prj);
-				    prj->Content_Modified = 1;
-				    prj->Chars_Modified = 1;
-				    prj->Chars_Selects_Modified = 1;
+                    Module1.TileArray_SetTileQuantity(prj->TileArray, q);
+				    Module1.DetermineChar_SelectedTile(prj->TileArray, ((uint)q)-1);
+				    Module1.CharProject_InitRuntime(prj);
+				    prj->ResetStates = 1;
+				    prj->ReRenderTiles = 1;
+				    prj->RedrawAll = 1;
                 }
                 this.UpdateForm();
             }
@@ -441,7 +441,7 @@ namespace CharPad
         {
 			bool proceed = false;
 
-            if (prj == null || prj->Chars == 0 || prj->Has_Charset == 0)
+            if (prj == null || prj->TileArray == null || prj->TileMode == 0)
                 return;
 
             // The list skips 1 x 1, so index+1 maps back to the size it shows. Index 0 gives value
@@ -467,17 +467,75 @@ namespace CharPad
 			}
 
 			// The project is marked modified only when the new dimensions are accepted.
-			if (proceed && Module1.SetDimensions_CharsetAndTiles(prj->Chars, num_tiles_width, num_tiles_height, true))
+			if (proceed && Module1.SetDimensions_CharsetAndTiles(prj->TileArray, num_tiles_width, num_tiles_height, true))
             {
-				Module1.Reset_Chars(prj);
-				prj->Content_Modified = 1;
-				prj->Chars_Modified = 1;
-				prj->Chars_Selects_Modified = 1;
-				prj->Chars_Properties_Modified = 1;
-				prj->Chars_Attributes_Modified = 1;
+				Module1.CharProject_InitRuntime(prj);
+				prj->ResetStates = 1;
+				prj->ReRenderTiles = 1;
+				prj->RedrawAll = 1;
+				prj->ReRenderMap = 1;
+				prj->ReRenderChars = 1;
 			}
 
 			this.UpdateForm();
+        }
+
+        /// <summary>
+        /// Sets the scroll range, quantity box, size combo and data size from the project and
+        /// repaints.
+        /// </summary>
+        public unsafe void UpdateForm()
+        {
+            C64_TileArray* tiles = prj->TileArray;
+            int tw = (int)tiles->Width * 8 * zoom, th = (int)tiles->Height * 8 * zoom;
+            int B_Num_H = Math.Max(1, pbx_Tiles.Width / tw);
+            int rows = ((int)tiles->Quantity + B_Num_H - 1) / B_Num_H;
+
+            scb_Scroll.Maximum = Math.Max(0, rows - pbx_Tiles.Height / th);
+            tstbx_Quantity.Text = tiles->Quantity.ToString();
+            // The combo shows the current size without asking to change it.
+            confirm_size_change = false;
+            tscbx_Size.SelectedIndex = (int)((tiles->Width - 1) * 8 + tiles->Height - 1) - 1;
+            confirm_size_change = true;
+            toolStripStatusLabel2.Text = "Data Size: " + tiles->Quantity * tiles->Width * tiles->Height + " Bytes";
+            pbx_Tiles.Refresh();
+        }
+
+        /// <summary>
+        /// Rebuilds the unscaled buffer of the tiles in view; zoom is applied by Paint.
+        /// </summary>
+        public unsafe void MakeBitmap()
+        {
+            int tw = (int)prj->TileArray->Width * 8 * zoom, th = (int)prj->TileArray->Height * 8 * zoom;
+            int B_Num_H = pbx_Tiles.Width / tw;
+            int B_Num_V = (pbx_Tiles.Height + th - 1) / th;
+
+            if (bmp_buf != null)
+                bmp_buf.Dispose();
+            bmp_buf = Module1.rw(prj, B_Num_H, B_Num_V, scb_Scroll.Value, false, btn_Shades.Checked);
+        }
+
+        private unsafe void pbx_Tiles_Paint(object sender, PaintEventArgs e)
+        {
+            int tw = (int)prj->TileArray->Width * 8 * zoom, th = (int)prj->TileArray->Height * 8 * zoom;
+
+            e.Graphics.CompositingMode = CompositingMode.SourceCopy;
+            e.Graphics.PixelOffsetMode = PixelOffsetMode.Half;
+            e.Graphics.InterpolationMode = btn_Smooth.Checked ? InterpolationMode.Bilinear : InterpolationMode.NearestNeighbor;
+            if (bmp_buf != null)
+                e.Graphics.DrawImage(bmp_buf, 0, 0, bmp_buf.Width * zoom, bmp_buf.Height * zoom);
+
+            if (btn_Grid.Checked && bmp_buf != null)
+            {
+                using (Pen pen_grid = new Pen(Color.FromArgb(-13421773)))
+                {
+                    pen_grid.DashStyle = DashStyle.Dash;
+                    for (int i = 0; i <= bmp_buf.Width * zoom; i += tw)
+                        e.Graphics.DrawLine(pen_grid, i, 0, i, bmp_buf.Height * zoom);
+                    for (int j = 0; j <= bmp_buf.Height * zoom; j += th)
+                        e.Graphics.DrawLine(pen_grid, 0, j, bmp_buf.Width * zoom, j);
+                }
+            }
         }
     }
 }

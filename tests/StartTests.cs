@@ -1,0 +1,69 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static CharPad.Module1;
+
+namespace CharPad.Tests
+{
+    public unsafe class StartTests
+    {
+        [Fact]
+        public void ProgramStartsWithSixWindowsAndANewProject()
+        {
+            using (Form1 form = App.Start())
+            {
+                Assert.Equal(6, form.MdiChildren.Count(f => f.Visible));
+                C64_CharProject* prj = App.Project(form);
+                Assert.Equal(256u, prj->CharArray->Quantity);
+                Assert.Equal(256u, prj->TileArray->Quantity);
+                Assert.Equal(2u, prj->TileArray->Width);
+                Assert.Equal(2u, prj->TileArray->Height);
+                Assert.Equal(40u, prj->Map->Width);
+                Assert.Equal(25u, prj->Map->Height);
+                Assert.Equal(new byte[] { 9, 0, 1, 11 }, new[] { prj->cibuf[15], prj->cibuf[16], prj->cibuf[17], prj->cibuf[18] });
+            }
+        }
+
+        [Fact]
+        public void NewProjectReplacesAnEditedProject()
+        {
+            using (Form1 form = App.Start())
+            {
+                C64_CharProject* prj = App.Project(form);
+                prj->CharArray->Data[0] = 0xFF;
+                CharArray_SetCharacterQuantity(prj->CharArray, 10);
+                prj->TileMode = 0;
+
+                App.Click(form, "mnu_NewProject_Click");
+
+                prj = App.Project(form);
+                Assert.Equal(256u, prj->CharArray->Quantity);
+                Assert.Equal(0, prj->CharArray->Data[0]);
+                Assert.Equal(1, prj->TileMode);
+                Assert.Equal(6, form.MdiChildren.Count(f => f.Visible));
+            }
+        }
+
+        [Fact]
+        public void UndoAndRedoStepThroughARecordedEdit()
+        {
+            using (Form1 form = App.Start())
+            {
+                C64_CharProject* prj = App.Project(form);
+                prj->CharArray->Data[8] = 0x81;
+                prj->Map->Data[3] = 7;
+                CharProject_DataChanged(prj);
+
+                App.Click(form, "mnu_Undo_Click");
+                Assert.Equal(0, prj->CharArray->Data[8]);
+                Assert.Equal(0, prj->Map->Data[3]);
+                Assert.False(CharProject_UndoAvailable(prj, false));
+
+                App.Click(form, "mnu_Redo_Click");
+                Assert.Equal(0x81, prj->CharArray->Data[8]);
+                Assert.Equal(7, prj->Map->Data[3]);
+                Assert.False(CharProject_UndoAvailable(prj, true));
+            }
+        }
+    }
+}
