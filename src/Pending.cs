@@ -38,12 +38,6 @@ namespace CharPad
 
     // issue 5
     public unsafe class FormImportBitmap : Form { public C64_CharProject* prj; }
-    // issue 11
-    public class FormCompressDialog : Form
-    {
-        public FormCompressDialog(bool tileMode) { }
-        public bool RemoveDupeChars, RemoveDupeTiles, RemoveUnusedTiles, RemoveUnusedChars, SortByMaterialAsc;
-    }
     // issue 6
     public class FormTileSizeDialog : Form { public int TileWidth, TileHeight; }
 
