@@ -876,7 +876,7 @@ namespace CharPad
 
         private void mnu_Exit_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            Close();
         }
 
         private void mnu_About_Click(object sender, EventArgs e)
