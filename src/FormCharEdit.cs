@@ -192,6 +192,41 @@ public unsafe partial class FormCharEdit : Form
 		*((sbyte*)this.prj + 44) = 1;
 	}
 
+	private unsafe void pbx_Edit_MouseDown(object? sender, MouseEventArgs e)
+	{
+		this.EditPixel(e, true);
+	}
+
+	private unsafe void pbx_Edit_MouseMove(object? sender, MouseEventArgs e)
+	{
+		this.EditPixel(e, false);
+	}
+
+	/// <summary>
+	/// Shows the pixel under the pointer and, while the left button is held, paints it with the
+	/// pen (the flood fill only on the press). The mouse-up records the stroke.
+	/// </summary>
+	private unsafe void EditPixel(MouseEventArgs e, bool press)
+	{
+		uint chr = this.prj->CharArray->Selected;
+		bool multi = this.prj->mode != 0 && Module1.CellColour(this.prj, chr, -1) >= 8;
+		int x = e.X / (this.pbx_Edit.Width / 8);
+		int y = e.Y / (this.pbx_Edit.Height / 8);
+		if (e.X < 0 || e.Y < 0 || x > 7 || y > 7)
+			return;
+		this.toolStripStatusLabel1.Text = "Pixel : " + (multi ? x / 2 : x) + ", " + y;
+		if (e.Button != MouseButtons.Left || (this.btn_Flood.Checked && !press))
+			return;
+		if (this.btn_Flood.Checked)
+			Module1.CharArray_FloodFill(this.prj->CharArray, chr, x, y, this.prj->pen, multi);
+		else
+			Module1.CharArray_PaintPixel(this.prj->CharArray, chr, x, y, this.prj->pen, multi, this.btn_Pen2.Checked ? 2 : 1);
+		this.prj->ReRenderChars = 1;
+		this.prj->ReRenderTiles = 1;
+		this.prj->ReRenderMap = 1;
+		this.pbx_Edit.Refresh();
+	}
+
 	private unsafe void pbx_Edit_MouseLeave(object? sender, EventArgs e)
 	{
 		this.toolStripStatusLabel1.Text = "Ready";

@@ -372,6 +372,63 @@ public unsafe partial class FormCharset : Form
 		this.bmp_buf = Module1.rw(this.prj, B_Num_H, B_Num_V, _skip, chars, grid);
 	}
 
+	/// <summary>
+	/// The character under a point of the box, or -1 past the whole columns or the quantity.
+	/// </summary>
+	private unsafe int CharAt(int x, int y)
+	{
+		int bl7 = this.zoom * 8;
+		int B_Num_H = this.pbx_Chars.Width / bl7;
+		if (x < 0 || y < 0 || x / bl7 >= B_Num_H)
+			return -1;
+		int n = (this.scb_Scroll.Value + y / bl7) * B_Num_H + x / bl7;
+		return n < this.prj->CharArray->Quantity ? n : -1;
+	}
+
+	/// <summary>
+	/// Selects the character under the pointer; with Shift, the selection runs from the first
+	/// selected character to it.
+	/// </summary>
+	private unsafe void pbx_Chars_MouseDown(object? sender, MouseEventArgs e)
+	{
+		int n = this.CharAt(e.X, e.Y);
+		if (n < 0 || e.Button != MouseButtons.Left)
+			return;
+		if ((Control.ModifierKeys & Keys.Shift) == 0)
+			this.prj->CharArray->Selected = (uint)n;
+		this.prj->CharArray->SelEnd = (uint)n;
+		this.prj->ReRenderChars = 1;
+		this.prj->RedrawAll = 1;
+	}
+
+	private unsafe void pbx_Chars_MouseMove(object? sender, MouseEventArgs e)
+	{
+		int n = this.CharAt(e.X, e.Y);
+		this.toolStripStatusLabel1.Text = n < 0 ? "Ready" : "Char : " + n;
+	}
+
+	/// <summary>
+	/// Enter applies a quantity of 1 to 8192; other input leaves the project unchanged.
+	/// </summary>
+	private unsafe void tstbx_Quantity_KeyPress(object? sender, KeyPressEventArgs e)
+	{
+		if (e.KeyChar != 13)
+			return;
+		int q;
+		if (int.TryParse(this.tstbx_Quantity.Text, out q) && q > 0 && q < 8193)
+		{
+			Module1.CharArray_SetCharacterQuantity(this.prj->CharArray, q);
+			Module1.CharProject_InitRuntime(this.prj);
+			Module1.CharProject_DataChanged(this.prj);
+			this.prj->ReRenderChars = 1;
+			this.prj->ReRenderTiles = 1;
+			this.prj->ReRenderMap = 1;
+			this.prj->RedrawAll = 1;
+		}
+
+		this.UpdateForm();
+	}
+
 	private unsafe void pbx_Chars_MouseLeave(object? sender, EventArgs e)
 	{
 		this.toolStripStatusLabel1.Text = "Ready";

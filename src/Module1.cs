@@ -239,5 +239,10 @@ namespace CharPad
             return bmp;
         }
         #endregion
+
+        #region Engine: character pixels
+        [DllImport(Engine)] public static extern void CharArray_PaintPixel(C64_CharArray* chars, uint chr, int x, int y, int pen, [MarshalAs(UnmanagedType.U1)] bool multi, int size);
+        [DllImport(Engine)] public static extern void CharArray_FloodFill(C64_CharArray* chars, uint chr, int x, int y, int pen, [MarshalAs(UnmanagedType.U1)] bool multi);
+        #endregion
     }
 }

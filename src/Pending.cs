@@ -54,19 +54,6 @@ namespace CharPad
         private void pbx_PaletteMaterials_MouseDown(object sender, MouseEventArgs e) { }
     }
 
-    // issue 7
-    public partial class FormCharEdit
-    {
-        private void pbx_Edit_MouseDown(object sender, MouseEventArgs e) { }
-        private void pbx_Edit_MouseMove(object sender, MouseEventArgs e) { }
-    }
-    public partial class FormCharset
-    {
-        private void pbx_Chars_MouseDown(object sender, MouseEventArgs e) { }
-        private void pbx_Chars_MouseMove(object sender, MouseEventArgs e) { }
-        private void tstbx_Quantity_KeyPress(object sender, KeyPressEventArgs e) { }
-    }
-
     // issue 8
     public partial class FormTiles
     {
