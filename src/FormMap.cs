@@ -295,11 +295,7 @@ namespace CharPad
 					for (int x = 0; x < cols; x++)
 					{
 						uint v = map->Data[(y0 + y) * map->Width + x0 + x];
-						int* dst = px + y * cell.Height * stride + x * cell.Width;
-						if (prj->TileMode != 0)
-							Module1.DrawTile(dst, stride, prj, v, shades, false);
-						else
-							Module1.DrawChar(dst, stride, prj, v, Module1.CellColour(prj, v, -1), shades, false);
+						Module1.DrawMapCell(px + y * cell.Height * stride + x * cell.Width, stride, prj, v, shades);
 					}
 			});
 		}

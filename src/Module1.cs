@@ -193,6 +193,17 @@ namespace CharPad
         }
 
         /// <summary>
+        /// Draws map cell value v 1:1 at dst: a tile with the tile system on, else a character.
+        /// </summary>
+        public static void DrawMapCell(int* dst, int stride, C64_CharProject* prj, uint v, bool shades)
+        {
+            if (prj->TileMode != 0)
+                DrawTile(dst, stride, prj, v, shades, false);
+            else
+                DrawChar(dst, stride, prj, v, CellColour(prj, v, -1), shades, false);
+        }
+
+        /// <summary>
         /// A 1:1 bitmap of cols x rows characters (chars true) or tiles, starting at item row
         /// skipRows; the selected range is drawn inverted and shades is material vision.
         /// </summary>

@@ -6,10 +6,6 @@ namespace CharPad
 {
     public partial class Form1
     {
-        // issue 5
-        private void mnu_BitmapExportChars_Click(object sender, EventArgs e) { }
-        private void mnu_BitmapExportTiles_Click(object sender, EventArgs e) { }
-        private void mnu_BitmapExportMap_Click(object sender, EventArgs e) { }
         // issue 4
         private void mnu_SeuckExport_Click(object sender, EventArgs e) { }
         // issue 10
@@ -36,8 +32,6 @@ namespace CharPad
         private void mnu_PixelSwapMc2Tsp_Click(object sender, EventArgs e) { }
     }
 
-    // issue 5
-    public unsafe class FormImportBitmap : Form { public C64_CharProject* prj; }
     // issue 11
     public class FormCompressDialog : Form
     {
