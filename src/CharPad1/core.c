@@ -126,7 +126,7 @@ int CharProject_Deserialize(C64_CharProject *prj, const uint8_t *buf, uint32_t l
     chars = get16(buf + 10) + 1; tiles = get16(buf + 12) + 1;
     tw = buf[14]; th = buf[15];
     mw = get16(buf + 16); mh = get16(buf + 18);
-    if (chars > MAX_CHARS || tiles > MAX_TILES || tw < 1 || tw > MAX_TILE_DIM || th < 1 || th > MAX_TILE_DIM
+    if (chars > MAX_CHARS || (tilemode && (tiles > MAX_TILES || tw < 1 || tw > MAX_TILE_DIM || th < 1 || th > MAX_TILE_DIM))
         || mw < 1 || mw > MAX_MAP_DIM || mh < 1 || mh > MAX_MAP_DIM) return 0;
     for (i = 4; i < 8; i++) if (buf[i] > 15) return 0;
     need = CTM_HEADER + chars * 9 + mw * mh * 2 + (tilemode ? tiles * (tw * th * 2 + 1) : 0);
