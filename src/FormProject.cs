@@ -515,6 +515,59 @@ namespace CharPad
             e.Graphics.DrawImage(imageList2.Images[0], xx, yy, x0, y0);
         }
 
+        /// <summary>
+        /// The palette cell under (x, y) as column plus eight times row, or -1 outside the box.
+        /// </summary>
+        private static int PaletteCell(PictureBox pbx, int x, int y)
+        {
+            if (x < 0 || y < 0 || x >= pbx.Width || y >= pbx.Height)
+                return -1;
+
+            return x * 8 / pbx.Width + y * 2 / pbx.Height * 8;
+        }
+
+        /// <summary>
+        /// Sets the chosen pen's colour; the char pen also gives it to the selected tiles or
+        /// characters under per-tile or per-character colouring. In multi-colour mode the char
+        /// pen's bottom row shows colours 0 to 7 but gives 8 to 15, as the cell number does.
+        /// </summary>
+        private void pbx_PaletteColours_MouseDown(object sender, MouseEventArgs e)
+        {
+            int c = PaletteCell(pbx_PaletteColours, e.X, e.Y);
+
+            prj->cibuf[15 + prj->pen] = (byte)c;
+
+            if (prj->pen == 3 && prj->CharacterColorMode == 1)
+            {
+                C64_TileArray* t = prj->TileArray;
+                for (uint i = Math.Min(t->Selected, t->SelEnd); i <= Math.Max(t->Selected, t->SelEnd); i++)
+                    t->Colours[i] = (byte)c;
+            }
+            else if (prj->pen == 3 && prj->CharacterColorMode == 2)
+            {
+                C64_CharArray* ch = prj->CharArray;
+                for (uint i = Math.Min(ch->Selected, ch->SelEnd); i <= Math.Max(ch->Selected, ch->SelEnd); i++)
+                    ch->Attribs[i] = (byte)((ch->Attribs[i] & 0xF0) | c);
+            }
+
+            Module1.CharProject_DataChanged(prj);
+            UpdateForm();
+            prj->RedrawAll =
+            prj->ReRenderChars =
+            prj->ReRenderTiles =
+            prj->ReRenderMap = 1;
+        }
+
+        private void pbx_PaletteColours_MouseMove(object sender, MouseEventArgs e)
+        {
+            int c = PaletteCell(pbx_PaletteColours, e.X, e.Y);
+
+            if (c < 0)
+                toolStripStatusLabel1.Text = "";
+            else
+                toolStripStatusLabel1.Text = "Colour : " + c;
+        }
+
         private void pbx_PaletteColours_MouseLeave(object sender, EventArgs e)
         {
             toolStripStatusLabel1.Text = "";
@@ -547,6 +600,26 @@ namespace CharPad
             {
                 toolStripStatusLabel1.Text = "";
             }
+        }
+
+        /// <summary>
+        /// Sets the current material and gives it to the selected characters.
+        /// </summary>
+        private void pbx_PaletteMaterials_MouseDown(object sender, MouseEventArgs e)
+        {
+            int m = PaletteCell(pbx_PaletteMaterials, e.X, e.Y);
+            C64_CharArray* ch = prj->CharArray;
+
+            prj->material = (byte)m;
+            for (uint i = Math.Min(ch->Selected, ch->SelEnd); i <= Math.Max(ch->Selected, ch->SelEnd); i++)
+                ch->Attribs[i] = (byte)((ch->Attribs[i] & 0x0F) | (m << 4));
+
+            Module1.CharProject_DataChanged(prj);
+            UpdateForm();
+            prj->RedrawAll =
+            prj->ReRenderChars =
+            prj->ReRenderTiles =
+            prj->ReRenderMap = 1;
         }
 
         private void pbx_PaletteMaterials_MouseLeave(object sender, EventArgs e)

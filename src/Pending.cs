@@ -44,16 +44,6 @@ namespace CharPad
         public FormCompressDialog(bool tileMode) { }
         public bool RemoveDupeChars, RemoveDupeTiles, RemoveUnusedTiles, RemoveUnusedChars, SortByMaterialAsc;
     }
-    // issue 6
-    public class FormTileSizeDialog : Form { public int TileWidth, TileHeight; }
-
-    public partial class FormProject
-    {
-        private void pbx_PaletteColours_MouseDown(object sender, MouseEventArgs e) { }
-        private void pbx_PaletteColours_MouseMove(object sender, MouseEventArgs e) { }
-        private void pbx_PaletteMaterials_MouseDown(object sender, MouseEventArgs e) { }
-    }
-
     // issue 7
     public partial class FormCharEdit
     {
