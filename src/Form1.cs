@@ -273,7 +273,7 @@ namespace CharPad
                 formTiles.MakeBitmap();
                 formTiles.Refresh();
                 formTileEdit.MakeBitmap();
-                formTileEdit.Refresh();
+                formTileEdit.UpdateForm();
                 project1->ReRenderTiles = 0;
             }
 
