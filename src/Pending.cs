@@ -32,16 +32,6 @@ namespace CharPad
         private void mnu_PixelSwapMc2Tsp_Click(object sender, EventArgs e) { }
     }
 
-    // issue 6
-    public class FormTileSizeDialog : Form { public int TileWidth, TileHeight; }
-
-    public partial class FormProject
-    {
-        private void pbx_PaletteColours_MouseDown(object sender, MouseEventArgs e) { }
-        private void pbx_PaletteColours_MouseMove(object sender, MouseEventArgs e) { }
-        private void pbx_PaletteMaterials_MouseDown(object sender, MouseEventArgs e) { }
-    }
-
     // issue 8
     public partial class FormTiles
     {
