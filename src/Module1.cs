@@ -239,5 +239,10 @@ namespace CharPad
             return bmp;
         }
         #endregion
+
+        #region Engine: pixels of a grid of characters (a tile's cells, or one character as 1 x 1)
+        [DllImport(Engine)] public static extern void CharGrid_PaintPixel(C64_CharProject* prj, ushort* cells, int width, int height, int tile, int x, int y, int pen, int size);
+        [DllImport(Engine)] public static extern void CharGrid_FloodFill(C64_CharProject* prj, ushort* cells, int width, int height, int tile, int x, int y, int pen);
+        #endregion
     }
 }
