@@ -273,6 +273,57 @@ namespace CharPad
 			prj->ReRenderChars = 1;
 		}
 
+		unsafe private void pbx_Edit_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			// The pixel tools work only on decompressed data, so they first offer decompression.
+			if (!btn_Char.Checked)
+				OfferDecompression();
+			EditAt(e.X, e.Y);
+		}
+
+		unsafe private void pbx_Edit_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			C64_TileArray* tiles = prj->TileArray;
+			int cx = e.X / (8 * zoom), cy = e.Y / (8 * zoom);
+
+			if (e.X < 0 || e.Y < 0 || cx >= tiles->Width || cy >= tiles->Height)
+			{
+				toolStripStatusLabel1.Text = "Ready";
+				return;
+			}
+			toolStripStatusLabel1.Text = "Cell : " + cx + ", " + cy + "  Char : "
+				+ tiles->Data[(tiles->Selected * tiles->Height + cy) * tiles->Width + cx];
+
+			// A drag paints along; a flood fill is one per click.
+			if (e.Button != System.Windows.Forms.MouseButtons.None && !btn_Flood.Checked)
+				EditAt(e.X, e.Y);
+		}
+
+		/// <summary>
+		/// Applies the checked tool at (x, y) of the enlarged tile: the char tool puts the selected
+		/// character into the cell, the pen and flood tools paint with the project's pen while the
+		/// data is decompressed.
+		/// </summary>
+		unsafe private void EditAt(int x, int y)
+		{
+			C64_TileArray* tiles = prj->TileArray;
+			ushort* cells = tiles->Data + tiles->Selected * tiles->Width * tiles->Height;
+			int px = x / zoom, py = y / zoom;
+
+			if (x < 0 || y < 0 || px >= tiles->Width * 8 || py >= tiles->Height * 8)
+				return;
+			if (btn_Char.Checked)
+				cells[py / 8 * tiles->Width + px / 8] = (ushort)prj->CharArray->Selected;
+			else if (prj->cset_compressed != 0)
+				return;
+			else if (btn_Flood.Checked)
+				Module1.CharGrid_FloodFill(prj, cells, (int)tiles->Width, (int)tiles->Height, (int)tiles->Selected, px, py, prj->pen);
+			else
+				Module1.CharGrid_PaintPixel(prj, cells, (int)tiles->Width, (int)tiles->Height, (int)tiles->Selected, px, py, prj->pen, btn_Pen2.Checked ? 2 : 1);
+			MakeBitmap();
+			pbx_Edit.Refresh();
+		}
+
 		private void pbx_Edit_MouseLeave(object sender, System.EventArgs e)
 		{
 			toolStripStatusLabel1.Text = "Ready";
@@ -387,6 +438,8 @@ namespace CharPad
 			if (bmp_buf != null) bmp_buf.Dispose();
 			bmp_buf = Module1.Paint((int)tiles->Width * 8, (int)tiles->Height * 8,
 				(px, stride) => Module1.DrawTile(px, stride, prj, tiles->Selected, false, false));
+			// The picture sits in a panel, which a Refresh of the form does not reach under Mono.
+			pbx_Edit.Invalidate();
 		}
 
 		unsafe public void UpdateForm()

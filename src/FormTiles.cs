@@ -349,6 +349,42 @@ namespace CharPad
             this.toolStripStatusLabel1.Text = "Ready";
         }
 
+        /// <summary>
+        /// The tile under (x, y) in the view, or -1 outside the tiles drawn.
+        /// </summary>
+        private unsafe int TileAt(int x, int y)
+        {
+            int tw = (int)prj->TileArray->Width * 8 * zoom, th = (int)prj->TileArray->Height * 8 * zoom;
+            int B_Num_H = Math.Max(1, pbx_Tiles.Width / tw);
+
+            if (x < 0 || y < 0 || x / tw >= B_Num_H)
+                return -1;
+            int tile = (y / th + scb_Scroll.Value) * B_Num_H + x / tw;
+            return tile < prj->TileArray->Quantity ? tile : -1;
+        }
+
+        private unsafe void pbx_Tiles_MouseDown(object sender, MouseEventArgs e)
+        {
+            int tile = TileAt(e.X, e.Y);
+            if (tile < 0)
+                return;
+
+            // Shift extends the selection from its first tile; a plain click selects one tile.
+            if ((Control.ModifierKeys & Keys.Shift) == 0)
+                prj->TileArray->Selected = (uint)tile;
+            prj->TileArray->SelEnd = (uint)tile;
+            prj->ResetStates = 1;
+            prj->ReRenderTiles = 1;
+            MakeBitmap();
+            pbx_Tiles.Refresh();
+        }
+
+        private void pbx_Tiles_MouseMove(object sender, MouseEventArgs e)
+        {
+            int tile = TileAt(e.X, e.Y);
+            toolStripStatusLabel1.Text = tile < 0 ? "Ready" : "Tile : " + tile;
+        }
+
         private void scb_Scroll_ValueChanged(object sender, System.EventArgs e)
         {
             MakeBitmap();
@@ -429,9 +465,11 @@ namespace CharPad
                     Module1.TileArray_SetTileQuantity(prj->TileArray, q);
 				    Module1.DetermineChar_SelectedTile(prj->TileArray, ((uint)q)-1);
 				    Module1.CharProject_InitRuntime(prj);
+				    Module1.CharProject_DataChanged(prj);
 				    prj->ResetStates = 1;
 				    prj->ReRenderTiles = 1;
 				    prj->RedrawAll = 1;
+				    prj->ReRenderMap = 1;
                 }
                 this.UpdateForm();
             }
@@ -470,6 +508,7 @@ namespace CharPad
 			if (proceed && Module1.SetDimensions_CharsetAndTiles(prj->TileArray, num_tiles_width, num_tiles_height, true))
             {
 				Module1.CharProject_InitRuntime(prj);
+				Module1.CharProject_DataChanged(prj);
 				prj->ResetStates = 1;
 				prj->ReRenderTiles = 1;
 				prj->RedrawAll = 1;
@@ -507,7 +546,7 @@ namespace CharPad
         public unsafe void MakeBitmap()
         {
             int tw = (int)prj->TileArray->Width * 8 * zoom, th = (int)prj->TileArray->Height * 8 * zoom;
-            int B_Num_H = pbx_Tiles.Width / tw;
+            int B_Num_H = Math.Max(1, pbx_Tiles.Width / tw);
             int B_Num_V = (pbx_Tiles.Height + th - 1) / th;
 
             if (bmp_buf != null)
@@ -519,7 +558,6 @@ namespace CharPad
         {
             int tw = (int)prj->TileArray->Width * 8 * zoom, th = (int)prj->TileArray->Height * 8 * zoom;
 
-            e.Graphics.CompositingMode = CompositingMode.SourceCopy;
             e.Graphics.PixelOffsetMode = PixelOffsetMode.Half;
             e.Graphics.InterpolationMode = btn_Smooth.Checked ? InterpolationMode.Bilinear : InterpolationMode.NearestNeighbor;
             if (bmp_buf != null)

@@ -67,18 +67,6 @@ namespace CharPad
         private void tstbx_Quantity_KeyPress(object sender, KeyPressEventArgs e) { }
     }
 
-    // issue 8
-    public partial class FormTiles
-    {
-        private void pbx_Tiles_MouseDown(object sender, MouseEventArgs e) { }
-        private void pbx_Tiles_MouseMove(object sender, MouseEventArgs e) { }
-    }
-    public partial class FormTileEdit
-    {
-        private void pbx_Edit_MouseDown(object sender, MouseEventArgs e) { }
-        private void pbx_Edit_MouseMove(object sender, MouseEventArgs e) { }
-    }
-
     // issue 9
     public partial class FormMap
     {
