@@ -217,10 +217,11 @@ public unsafe partial class FormCharEdit : Form
 		this.toolStripStatusLabel1.Text = "Pixel : " + (multi ? x / 2 : x) + ", " + y;
 		if (e.Button != MouseButtons.Left || (this.btn_Flood.Checked && !press))
 			return;
+		ushort cell = (ushort)chr;
 		if (this.btn_Flood.Checked)
-			Module1.CharArray_FloodFill(this.prj->CharArray, chr, x, y, this.prj->pen, multi);
+			Module1.CharGrid_FloodFill(this.prj, &cell, 1, 1, -1, x, y, this.prj->pen);
 		else
-			Module1.CharArray_PaintPixel(this.prj->CharArray, chr, x, y, this.prj->pen, multi, this.btn_Pen2.Checked ? 2 : 1);
+			Module1.CharGrid_PaintPixel(this.prj, &cell, 1, 1, -1, x, y, this.prj->pen, this.btn_Pen2.Checked ? 2 : 1);
 		this.prj->ReRenderChars = 1;
 		this.prj->ReRenderTiles = 1;
 		this.prj->ReRenderMap = 1;

@@ -251,9 +251,9 @@ namespace CharPad
         }
         #endregion
 
-        #region Engine: character pixels
-        [DllImport(Engine)] public static extern void CharArray_PaintPixel(C64_CharArray* chars, uint chr, int x, int y, int pen, [MarshalAs(UnmanagedType.U1)] bool multi, int size);
-        [DllImport(Engine)] public static extern void CharArray_FloodFill(C64_CharArray* chars, uint chr, int x, int y, int pen, [MarshalAs(UnmanagedType.U1)] bool multi);
+        #region Engine: pixels of a grid of characters (a tile's cells, or one character as 1 x 1)
+        [DllImport(Engine)] public static extern void CharGrid_PaintPixel(C64_CharProject* prj, ushort* cells, int width, int height, int tile, int x, int y, int pen, int size);
+        [DllImport(Engine)] public static extern void CharGrid_FloodFill(C64_CharProject* prj, ushort* cells, int width, int height, int tile, int x, int y, int pen);
         #endregion
     }
 }
