@@ -67,6 +67,93 @@ namespace CharPad
 		}
 
 		/// <summary>
+		/// Starts a stroke at the cell pressed, kept in px, py as the corner of a selection or the
+		/// grip of a pan. Flood fill acts here once; the other tools act through MouseMove.
+		/// </summary>
+		private unsafe void pbx_Map_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			Point c = CellAt(e.X, e.Y);
+			C64_TileMap* map = prj->Map;
+
+			data_modified = false;
+			px = c.X;
+			py = c.Y;
+
+			if (e.Button == MouseButtons.Left && btn_Flood.Checked && c.X < map->Width && c.Y < map->Height
+				&& Module1.TileMap_FloodFill(map, (uint)c.X, (uint)c.Y, (ushort)(prj->TileMode != 0 ? prj->TileArray->Selected : prj->CharArray->Selected)))
+			{
+				data_modified = true;
+				prj->ReRenderMap = 1;
+			}
+
+			pbx_Map_MouseMove(sender, e);
+		}
+
+		/// <summary>
+		/// Shows the cell under the pointer and what it holds; while the left button is held the
+		/// checked tool acts there.
+		/// </summary>
+		private unsafe void pbx_Map_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			Point c = CellAt(e.X, e.Y);
+			C64_TileMap* map = prj->Map;
+			bool held = e.Button == MouseButtons.Left;
+			bool inside = c.X >= 0 && c.Y >= 0 && c.X < map->Width && c.Y < map->Height;
+			ushort v = (ushort)(prj->TileMode != 0 ? prj->TileArray->Selected : prj->CharArray->Selected);
+			int pen = btn_Pen2.Checked ? 2 : 1;
+
+			if (held && btn_Select.Checked)
+			{
+				// both corners are kept inside the map
+				int x0 = Math.Max(0, Math.Min(px, (int)map->Width - 1)), x1 = Math.Max(0, Math.Min(c.X, (int)map->Width - 1));
+				int y0 = Math.Max(0, Math.Min(py, (int)map->Height - 1)), y1 = Math.Max(0, Math.Min(c.Y, (int)map->Height - 1));
+				map->SelX = (uint)Math.Min(x0, x1);
+				map->SelY = (uint)Math.Min(y0, y1);
+				map->SelW = (uint)Math.Abs(x1 - x0) + 1;
+				map->SelH = (uint)Math.Abs(y1 - y0) + 1;
+				pbx_Map.Refresh();
+			}
+			else if (held && btn_Pan.Checked)
+			{
+				// the cell gripped at px, py is moved back under the pointer
+				scb_ScrollX.Value = Math.Max(0, Math.Min(scb_ScrollX.Maximum, scb_ScrollX.Value + px - c.X));
+				scb_ScrollY.Value = Math.Max(0, Math.Min(scb_ScrollY.Maximum, scb_ScrollY.Value + py - c.Y));
+				c = CellAt(e.X, e.Y);
+				inside = c.X >= 0 && c.Y >= 0 && c.X < map->Width && c.Y < map->Height;
+			}
+			else if (held && inside && btn_Dropper.Checked)
+			{
+				v = map->Data[c.Y * map->Width + c.X];
+				if (prj->TileMode != 0)
+				{
+					prj->TileArray->Selected = prj->TileArray->SelEnd = v;
+					prj->ReRenderTiles = 1;
+				}
+				else
+				{
+					prj->CharArray->Selected = prj->CharArray->SelEnd = v;
+					prj->ReRenderChars = 1;
+				}
+			}
+			else if (held && inside && (btn_Pen1.Checked || btn_Pen2.Checked))
+			{
+				for (int y = c.Y; y < c.Y + pen && y < map->Height; y++)
+					for (int x = c.X; x < c.X + pen && x < map->Width; x++)
+						if (map->Data[y * map->Width + x] != v)
+						{
+							map->Data[y * map->Width + x] = v;
+							data_modified = true;
+							prj->ReRenderMap = 1;
+						}
+			}
+
+			if (inside)
+				toolStripStatusLabel1.Text = "Cell : " + c.X + ", " + c.Y + "   " + (prj->TileMode != 0 ? "Tile : " : "Char : ") + map->Data[c.Y * map->Width + c.X];
+			else
+				toolStripStatusLabel1.Text = "Ready";
+		}
+
+		/// <summary>
 		/// The project is flagged only when the mouse is released, so a whole stroke counts as one
 		/// edit. This relies on the data_modified field being set during the stroke.
 		/// </summary>
@@ -264,6 +351,49 @@ namespace CharPad
 			this.pbx_Map.Refresh();
 		}
 
+		private void tstbx_Width_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		{
+			if (e.KeyChar == 13)
+				SetMapSize(tstbx_Width.Text, true);
+		}
+
+		private void tstbx_Height_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		{
+			if (e.KeyChar == 13)
+				SetMapSize(tstbx_Height.Text, false);
+		}
+
+		/// <summary>
+		/// Applies a map width (or height) of 1 to 8192, keeping the top-left part of the map; other
+		/// input changes nothing and the boxes show the map's size again.
+		/// </summary>
+		private unsafe void SetMapSize(string text, bool width)
+		{
+			int n;
+			C64_TileMap* map = prj->Map;
+
+			if (Int32.TryParse(text, out n) && n > 0 && n < 8193)
+			{
+				Module1.TileMap_SetSize(map, width ? (uint)n : map->Width, width ? map->Height : (uint)n);
+				Module1.CharProject_InitRuntime(prj);
+				Module1.CharProject_UndoCheckpoint(prj);
+				prj->ResetStates = 1;
+				this.MakeBitmap();
+			}
+			this.UpdateForm();
+		}
+
+		/// <summary>
+		/// The map cell under a point of the picture box (cells left of or above the view are
+		/// negative).
+		/// </summary>
+		private unsafe Point CellAt(int x, int y)
+		{
+			Size cell = CellSize();
+			return new Point((int)Math.Floor((double)x / (cell.Width * zoom)) + scb_ScrollX.Value,
+				(int)Math.Floor((double)y / (cell.Height * zoom)) + scb_ScrollY.Value);
+		}
+
 		/// <summary>
 		/// Size in pixels of one map cell at 1:1: a tile with the tile system on, else a character.
 		/// </summary>
@@ -326,13 +456,12 @@ namespace CharPad
 			int cw = cell.Width * zoom, ch = cell.Height * zoom;
 			C64_TileMap* map = prj->Map;
 
-			e.Graphics.CompositingMode = CompositingMode.SourceCopy;
+			// the buffer is opaque; SourceCopy would draw nothing at zoom 1 under Mono
 			e.Graphics.PixelOffsetMode = PixelOffsetMode.Half;
 			e.Graphics.InterpolationMode = btn_Smooth.Checked ? InterpolationMode.Bilinear : InterpolationMode.NearestNeighbor;
 			if (bmp_buf == null)
 				return;
 			e.Graphics.DrawImage(bmp_buf, 0, 0, bmp_buf.Width * zoom, bmp_buf.Height * zoom);
-			e.Graphics.CompositingMode = CompositingMode.SourceOver;
 
 			if (btn_Grid.Checked)
 			{

@@ -239,5 +239,9 @@ namespace CharPad
             return bmp;
         }
         #endregion
+
+        #region Engine: map tools
+        [DllImport(Engine)] [return: MarshalAs(UnmanagedType.U1)] public static extern bool TileMap_FloodFill(C64_TileMap* map, uint x, uint y, ushort value);
+        #endregion
     }
 }

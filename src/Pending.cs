@@ -79,15 +79,6 @@ namespace CharPad
         private void pbx_Edit_MouseMove(object sender, MouseEventArgs e) { }
     }
 
-    // issue 9
-    public partial class FormMap
-    {
-        private void pbx_Map_MouseDown(object sender, MouseEventArgs e) { }
-        private void pbx_Map_MouseMove(object sender, MouseEventArgs e) { }
-        private void tstbx_Width_KeyPress(object sender, KeyPressEventArgs e) { }
-        private void tstbx_Height_KeyPress(object sender, KeyPressEventArgs e) { }
-    }
-
     // issue 4
     public partial class FormImportVice
     {
