@@ -255,5 +255,9 @@ namespace CharPad
         [DllImport(Engine)] public static extern void CharGrid_PaintPixel(C64_CharProject* prj, ushort* cells, int width, int height, int tile, int x, int y, int pen, int size);
         [DllImport(Engine)] public static extern void CharGrid_FloodFill(C64_CharProject* prj, ushort* cells, int width, int height, int tile, int x, int y, int pen);
         #endregion
+
+        #region Engine: map tools
+        [DllImport(Engine)] [return: MarshalAs(UnmanagedType.U1)] public static extern bool TileMap_FloodFill(C64_TileMap* map, uint x, uint y, ushort value);
+        #endregion
     }
 }
