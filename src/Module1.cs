@@ -239,5 +239,19 @@ namespace CharPad
             return bmp;
         }
         #endregion
+
+        #region Engine: edit menu (target 0 the selected characters, 1 the selected tiles, 2 the map selection)
+        public enum EditOp { ScrollUp, ScrollDown, ScrollLeft, ScrollRight, FlipLR, FlipTB, ReflectLR, ReflectTB, Negative, PixelSwap }
+        [DllImport(Engine)] public static extern void Edit_Transform(C64_CharProject* prj, int target, EditOp op, int a, int b);
+        [DllImport(Engine)] public static extern void Edit_SelectAll(C64_CharProject* prj, int target);
+        [DllImport(Engine)] public static extern void Edit_Clear(C64_CharProject* prj, int target);
+        [DllImport(Engine)] public static extern void Edit_ReverseOrder(C64_CharProject* prj, int target);
+        [DllImport(Engine)] public static extern void CharArray_CopySelection(C64_CharArray* chars, C64_CharArray* buf);
+        [DllImport(Engine)] public static extern void CharArray_PasteSelection(C64_CharArray* chars, C64_CharArray* buf);
+        [DllImport(Engine)] public static extern void TileArray_CopySelection(C64_CharProject* prj, C64_TileArray* buf, C64_XTileArray* xbuf);
+        [DllImport(Engine)] public static extern void TileArray_PasteSelection(C64_CharProject* prj, C64_TileArray* buf, C64_XTileArray* xbuf);
+        [DllImport(Engine)] public static extern void TileMap_CopySelection(C64_TileMap* map, C64_TileMap* buf);
+        [DllImport(Engine)] public static extern void TileMap_PasteSelection(C64_TileMap* map, C64_TileMap* buf);
+        #endregion
     }
 }
