@@ -29,6 +29,7 @@ namespace CharPad
         private FormImportVice formImportVice;
         private string appName;
         private bool shownTileMode = true;
+        private Form shownActive;
 
         #region Form init and destroy
         public unsafe Form1()
@@ -241,7 +242,9 @@ namespace CharPad
         /// </summary>
         private unsafe void timer1_Tick(object sender, EventArgs e)
         {
-            if (project1->ResetStates != 0)
+            // Mono raises no MdiChildActivate when a child is activated by its title bar or a
+            // picture box, so a change of active child is caught here as well.
+            if (project1->ResetStates != 0 || ActiveMdiChild != shownActive)
                 UpdateForm();
 
             if (project1->RedrawAll != 0)
@@ -304,6 +307,7 @@ namespace CharPad
         public unsafe void UpdateForm()
         {
             Form active = ActiveMdiChild;
+            shownActive = active;
             bool tileMode = project1->TileMode != 0;
             bool chars = active == formChars || active == formCharEdit;
             bool tiles = tileMode && (active == formTiles || active == formTileEdit);
