@@ -874,6 +874,42 @@ namespace CharPad
             }
         }
 
+        unsafe private void mnu_SeuckExport_Click(object sender, EventArgs e)
+        {
+            System.IO.Stream output_file = null;
+            System.IO.MemoryStream seuck_data = new System.IO.MemoryStream();
+
+            // the engine writes nothing unless the project has the shape of a background file
+            if (!CharProject_SaveSeuckToStream(project1, seuck_data))
+            {
+                MessageBox.Show("A SEUCK background data file holds 254 characters, 128 tiles of 5 x 5 " +
+                     "characters with a colour each and a map of 8 x 512 tiles." +
+                     "\r\n\r\nTo export it the project must use the tile system with 5 x 5 tiles, " +
+                     "per-tile colouring and a map of 8 x 512. Only the first 254 characters " +
+                     "and 128 tiles will be saved.", appName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            if (dlg_SaveSeuck.ShowDialog() == DialogResult.OK)
+            {
+                // attempt to open the selected file
+                output_file = dlg_SaveSeuck.OpenFile();
+
+                // check and save the file
+                if (output_file != null)
+                {
+                    seuck_data.WriteTo(output_file);
+                    output_file.Close();
+                }
+
+                // if there was a problem...
+                else
+                {
+                    MessageBox.Show("There was a problem saving the file, please try again.", appName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+            }
+        }
+
         private void mnu_Exit_Click(object sender, EventArgs e)
         {
             Application.Exit();

@@ -700,6 +700,124 @@ public partial class FormImportVice : Form
 		return -1;
 	}
 
+	/// <summary>
+	/// Sets every control to its reset position (addresses 0, order LRTB, no cipher, the project's
+	/// map size) without ripping: the project keeps its data until a control is moved.
+	/// </summary>
+	private unsafe void ResetControls()
+	{
+		this.noevent = true;
+		this.scb_Chars.Value = 0;
+		this.scb_CharAttribs.Value = 0;
+		this.upd_CharAttribsOffset.Value = 0;
+		this.scb_Tiles.Value = 0;
+		this.upd_TilesOffset.Value = 0;
+		this.scb_Map.Value = 0;
+		this.upd_MapOffset.Value = 0;
+		this.upd_MapWidth.Value = this.prj->Map->Width;
+		this.upd_MapHeight.Value = this.prj->Map->Height;
+		this.cbx_TileDataFormat.SelectedIndex = 0;
+		this.cbx_MapDataFormat.SelectedIndex = 0;
+		this.upd_MapCipherXor.Value = 0;
+		this.upd_MapCipherRor.Value = 0;
+		this.noevent = false;
+	}
+
+	private void UpdateLabels()
+	{
+		this.lbl_Chars.Text = "Character Set : $" + (scb_Chars.Value * 0x0800).ToString("X4");
+		this.lbl_CharAttribs.Text = "Character Attributes : $" + ((scb_CharAttribs.Value * 0x0100 + (int)upd_CharAttribsOffset.Value) & 0xFFFF).ToString("X4");
+		this.lbl_Tiles.Text = "Tile Set : $" + ((scb_Tiles.Value * 0x0100 + (int)upd_TilesOffset.Value) & 0xFFFF).ToString("X4");
+		this.lbl_Map.Text = "Map : $" + ((scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value) & 0xFFFF).ToString("X4");
+	}
+
+	// The rip rules live in the engine; nothing is ripped while ResetControls sets the controls.
+	private unsafe void RipCharData(int addr)
+	{
+		if (!this.noevent)
+			Module1.CharProject_RipChars(this.prj, this.ram, addr);
+	}
+
+	private unsafe void RipAttribData(int addr)
+	{
+		if (!this.noevent)
+			Module1.CharProject_RipAttribs(this.prj, this.ram, addr);
+	}
+
+	private unsafe void RipTileData(int addr, int order)
+	{
+		if (!this.noevent)
+			Module1.CharProject_RipTiles(this.prj, this.ram, addr, order);
+	}
+
+	private unsafe void RipMapData(int addr, int order, byte xor, int ror)
+	{
+		if (!this.noevent)
+			Module1.CharProject_RipMap(this.prj, this.ram, addr, order, xor, ror);
+	}
+
+	private unsafe void mnu_OpenViceSnapshot_Click(object sender, EventArgs e)
+	{
+		Stream fileStream = null;
+
+		if (dlg_OpenFile.ShowDialog() == DialogResult.OK)
+		{
+			fileStream = dlg_OpenFile.OpenFile();
+			if (fileStream != null)
+			{
+				MemoryStream ms = new MemoryStream();
+				fileStream.CopyTo(ms);
+				fileStream.Close();
+				byte[] buf = ms.ToArray();
+
+				// The C64MEM module: a 16-byte zero-padded name, major, minor, a u32 size, then CPU port
+				// data, CPU port direction, EXROM and GAME, then the 64K RAM.
+				sbyte* name = stackalloc sbyte[16];
+				for (int i = 0; i < 16; i++)
+					name[i] = i < 6 ? (sbyte)"C64MEM"[i] : (sbyte)0;
+				int pos;
+				fixed (byte* p = buf)
+					pos = this.FindSeq(p, buf.Length, name, 16);
+
+				if (pos < 0 || pos + 26 + 65536 > buf.Length)
+				{
+					MessageBox.Show("The selected file is either unsupported or corrupt.", "CharPad", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				}
+				else
+				{
+					for (int i = 0; i < 65536; i++)
+						this.ram[i] = buf[pos + 26 + i];
+
+					// rip everything at the current settings
+					this.scb_Chars_ValueChanged(sender, e);
+					this.scb_CharAttribs_ValueChanged(sender, e);
+					this.scb_Tiles_ValueChanged(sender, e);
+					this.scb_Map_ValueChanged(sender, e);
+				}
+			}
+			else
+			{
+				MessageBox.Show("There was a problem opening the file, please try again.", "CharPad", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			}
+		}
+	}
+
+	private unsafe void upd_MapWidth_ValueChanged(object sender, EventArgs e)
+	{
+		Module1.TileMap_SetSize(this.prj->Map, (uint)upd_MapWidth.Value, this.prj->Map->Height);
+		this.scb_Map_ValueChanged(sender, e);
+
+		this.prj->RedrawAll = 1;
+	}
+
+	private unsafe void upd_MapHeight_ValueChanged(object sender, EventArgs e)
+	{
+		Module1.TileMap_SetSize(this.prj->Map, this.prj->Map->Width, (uint)upd_MapHeight.Value);
+		this.scb_Map_ValueChanged(sender, e);
+
+		this.prj->RedrawAll = 1;
+	}
+
 	private unsafe void scb_Chars_ValueChanged(object sender, EventArgs e)
 	{
 		this.UpdateLabels();

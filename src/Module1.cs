@@ -239,5 +239,12 @@ namespace CharPad
             return bmp;
         }
         #endregion
+
+        #region Engine: snapshot ripper (ram is the 64K of a snapshot; order 0..7 as the format combos)
+        [DllImport(Engine)] public static extern void CharProject_RipChars(C64_CharProject* prj, byte* ram, int addr);
+        [DllImport(Engine)] public static extern void CharProject_RipAttribs(C64_CharProject* prj, byte* ram, int addr);
+        [DllImport(Engine)] public static extern void CharProject_RipTiles(C64_CharProject* prj, byte* ram, int addr, int order);
+        [DllImport(Engine)] public static extern void CharProject_RipMap(C64_CharProject* prj, byte* ram, int addr, int order, byte xor, int ror);
+        #endregion
     }
 }

@@ -10,8 +10,6 @@ namespace CharPad
         private void mnu_BitmapExportChars_Click(object sender, EventArgs e) { }
         private void mnu_BitmapExportTiles_Click(object sender, EventArgs e) { }
         private void mnu_BitmapExportMap_Click(object sender, EventArgs e) { }
-        // issue 4
-        private void mnu_SeuckExport_Click(object sender, EventArgs e) { }
         // issue 10
         private void mnu_SelectAll_Click(object sender, EventArgs e) { }
         private void mnu_Clear_Click(object sender, EventArgs e) { }
@@ -86,19 +84,5 @@ namespace CharPad
         private void pbx_Map_MouseMove(object sender, MouseEventArgs e) { }
         private void tstbx_Width_KeyPress(object sender, KeyPressEventArgs e) { }
         private void tstbx_Height_KeyPress(object sender, KeyPressEventArgs e) { }
-    }
-
-    // issue 4
-    public partial class FormImportVice
-    {
-        private void ResetControls() { }
-        private void UpdateLabels() { }
-        private void RipCharData(int addr) { }
-        private void RipAttribData(int addr) { }
-        private void RipTileData(int addr, int order) { }
-        private void RipMapData(int addr, int order, byte xor, int ror) { }
-        private void mnu_OpenViceSnapshot_Click(object sender, EventArgs e) { }
-        private void upd_MapWidth_ValueChanged(object sender, EventArgs e) { }
-        private void upd_MapHeight_ValueChanged(object sender, EventArgs e) { }
     }
 }
