@@ -564,16 +564,7 @@ namespace CharPad
                 e.Graphics.DrawImage(bmp_buf, 0, 0, bmp_buf.Width * zoom, bmp_buf.Height * zoom);
 
             if (btn_Grid.Checked && bmp_buf != null)
-            {
-                using (Pen pen_grid = new Pen(Color.FromArgb(-13421773)))
-                {
-                    pen_grid.DashStyle = DashStyle.Dash;
-                    for (int i = 0; i <= bmp_buf.Width * zoom; i += tw)
-                        e.Graphics.DrawLine(pen_grid, i, 0, i, bmp_buf.Height * zoom);
-                    for (int j = 0; j <= bmp_buf.Height * zoom; j += th)
-                        e.Graphics.DrawLine(pen_grid, 0, j, bmp_buf.Width * zoom, j);
-                }
-            }
+                Module1.DrawGrid(e.Graphics, bmp_buf.Width * zoom, bmp_buf.Height * zoom, tw, th);
         }
     }
 }

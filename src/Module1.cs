@@ -232,6 +232,21 @@ namespace CharPad
             });
         }
 
+        /// <summary>
+        /// The dashed grid of a zoomed view: lines every cw and ch pixels over width x height.
+        /// </summary>
+        public static void DrawGrid(Graphics g, int width, int height, int cw, int ch)
+        {
+            using (Pen pen_grid = new Pen(Color.FromArgb(-13421773)))
+            {
+                pen_grid.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                for (int i = 0; i <= width; i += cw)
+                    g.DrawLine(pen_grid, i, 0, i, height);
+                for (int j = 0; j <= height; j += ch)
+                    g.DrawLine(pen_grid, 0, j, width, j);
+            }
+        }
+
         public delegate void Painter(int* px, int stride);
 
         /// <summary>
