@@ -13,6 +13,7 @@ namespace CharPad.Tests
             using (Form1 form = App.Start())
             {
                 Assert.Equal(6, form.MdiChildren.Count(f => f.Visible));
+                Assert.Equal(new System.Drawing.Point(10, 10), App.Field<Form>(form, "formProject").Location);
                 C64_CharProject* prj = App.Project(form);
                 Assert.Equal(256u, prj->CharArray->Quantity);
                 Assert.Equal(256u, prj->TileArray->Quantity);
