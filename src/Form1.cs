@@ -1035,6 +1035,8 @@ namespace CharPad
                 // This dialog opens only after every refresh flag is set. A Windows Forms timer
                 // keeps ticking during a modal dialog, so the views update while it is open.
                 formImportVice.ShowDialog();
+                // The ripped project is the base of the history, as after File > Open Project.
+                CharProject_ProjectUpdated(project1);
             }
         }
 

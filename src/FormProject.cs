@@ -691,6 +691,7 @@ namespace CharPad
                 return;
 
             prj->mode = 1;
+            Module1.CharProject_DataChanged(prj);
             UpdateForm();
             // Redraw flags are set after UpdateForm; the other views read them to repaint with the
             // new mode.
@@ -706,6 +707,7 @@ namespace CharPad
                 return;
 
             prj->mode = 0;
+            Module1.CharProject_DataChanged(prj);
             UpdateForm();
             prj->RedrawAll =
             prj->ReRenderChars =
@@ -721,6 +723,7 @@ namespace CharPad
             // Going back to global colouring never asks and always passes true for translation to
             // Module1.conv.
             Module1.conv(prj, 0, true);
+            Module1.CharProject_DataChanged(prj);
             UpdateForm();
             prj->RedrawAll =
             prj->ReRenderChars =
@@ -744,6 +747,7 @@ namespace CharPad
                 trans = true;
 
             Module1.conv(prj, 1, trans);
+            Module1.CharProject_DataChanged(prj);
             UpdateForm();
             prj->RedrawAll =
             prj->ReRenderChars =
@@ -767,6 +771,7 @@ namespace CharPad
                 trans = true;
 
             Module1.conv(prj, 2, trans);
+            Module1.CharProject_DataChanged(prj);
             UpdateForm();
             prj->RedrawAll =
             prj->ReRenderChars =
@@ -788,6 +793,7 @@ namespace CharPad
             {
                 // The tile size chosen in the dialog.
                 Module1.settile(prj, form.TileWidth, form.TileHeight);
+                Module1.CharProject_DataChanged(prj);
 
                 UpdateForm();
                 prj->ResetStates =
@@ -819,6 +825,7 @@ namespace CharPad
                 MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.OK)
             {
                 Module1.cnvmode(prj);
+                Module1.CharProject_DataChanged(prj);
             }
 
             UpdateForm();

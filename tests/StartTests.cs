@@ -66,5 +66,68 @@ namespace CharPad.Tests
                 Assert.False(CharProject_UndoAvailable(prj, true));
             }
         }
+
+        static void Press(FormCharEdit edit, MouseButtons button, int x)
+        {
+            MouseEventArgs e = new MouseEventArgs(button, 1, x * App.Field<PictureBox>(edit, "pbx_Edit").Width / 8, 0, 0);
+            App.Click(edit, "pbx_Edit_MouseDown", e);
+            App.Click(edit, "pbx_Edit_MouseUp", e);
+        }
+
+        [Fact]
+        public void UndoStepsBackOneEditPastIdleClicksAndPaletteSwitches()
+        {
+            using (Form1 form = App.Start())
+            {
+                C64_CharProject* prj = App.Project(form);
+                FormCharEdit edit = App.Field<FormCharEdit>(form, "formCharEdit");
+                App.Click(App.Field<FormProject>(form, "formProject"), "rdo_MulticolourOff_MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Press(edit, MouseButtons.Left, 0);
+                Press(edit, MouseButtons.Left, 7);
+                Press(edit, MouseButtons.Right, 3);
+                Assert.Equal(0x81, prj->CharArray->Data[0]);
+
+                App.Click(form, "mnu_Undo_Click");
+                Assert.Equal(0x80, prj->CharArray->Data[0]);
+                App.Click(form, "mnu_Undo_Click");
+                Assert.Equal(0, prj->CharArray->Data[0]);
+                Assert.Equal(0, prj->mode);
+                App.Click(form, "mnu_Undo_Click");
+                Assert.Equal(1, prj->mode);
+                Assert.False(CharProject_UndoAvailable(prj, false));
+            }
+        }
+
+        [Fact]
+        public void TheRippedProjectIsTheBaseOfTheHistoryOnceTheRipperCloses()
+        {
+            using (Form1 form = App.Start())
+            {
+                C64_CharProject* prj = App.Project(form);
+                Timer answer = new Timer { Interval = 50 };
+                answer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f is FormImportVice dlg)
+                        {
+                            answer.Stop();
+                            App.Field<NumericUpDown>(dlg, "upd_MapWidth").Value = 4;
+                            dlg.Close();
+                        }
+                        else if (f.Modal)
+                            f.DialogResult = DialogResult.Yes;
+                };
+                answer.Start();
+                App.Click(form, "mnu_ImportViceSnapshot_Click");
+                answer.Dispose();
+                Assert.Equal(4u, prj->Map->Width);
+
+                Press(App.Field<FormCharEdit>(form, "formCharEdit"), MouseButtons.Left, 0);
+                App.Click(form, "mnu_Undo_Click");
+                Assert.Equal(0, prj->CharArray->Data[0]);
+                Assert.Equal(4u, prj->Map->Width);
+                Assert.False(CharProject_UndoAvailable(prj, false));
+            }
+        }
     }
 }

@@ -249,12 +249,6 @@ EXPORT void CharProject_ProjectUpdated(C64_CharProject *prj)
     undo_record(prj);
 }
 
-EXPORT void CharProject_DataChanged(C64_CharProject *prj)
-{
-    undo_record(prj);
-    prj->ResetStates = 1;
-}
-
 EXPORT void CharProject_UndoCheckpoint(C64_CharProject *prj)
 {
     UndoHistory *h = prj->undo;
@@ -264,6 +258,13 @@ EXPORT void CharProject_UndoCheckpoint(C64_CharProject *prj)
     if (h->pos < 0 || h->size[h->pos] != size || memcmp(h->step[h->pos], img, size) != 0)
         undo_record(prj);
     free(img);
+}
+
+/* An edit finished: a step is recorded only when the project differs from the last one recorded. */
+EXPORT void CharProject_DataChanged(C64_CharProject *prj)
+{
+    CharProject_UndoCheckpoint(prj);
+    prj->ResetStates = 1;
 }
 
 EXPORT uint8_t CharProject_UndoAvailable(C64_CharProject *prj, uint8_t redo)
