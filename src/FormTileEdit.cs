@@ -312,9 +312,14 @@ namespace CharPad
 
 			if (x < 0 || y < 0 || px >= tiles->Width * 8 || py >= tiles->Height * 8)
 				return;
-			if (btn_Char.Checked)
-				cells[py / 8 * tiles->Width + px / 8] = (ushort)prj->CharArray->Selected;
-			else if (prj->cset_compressed != 0)
+			ushort* cell = cells + py / 8 * tiles->Width + px / 8;
+			if (btn_Char.Checked && *cell != prj->CharArray->Selected)
+			{
+				*cell = (ushort)prj->CharArray->Selected;
+				// The cell may now share its character with another tile.
+				prj->cset_compressed = 1;
+			}
+			else if (btn_Char.Checked || prj->cset_compressed != 0)
 				return;
 			else if (btn_Flood.Checked)
 				Module1.CharGrid_FloodFill(prj, cells, (int)tiles->Width, (int)tiles->Height, (int)tiles->Selected, px, py, prj->pen);

@@ -30,6 +30,7 @@ namespace CharPad.Tests
         [Theory]
         [InlineData("mnu_FlipLR_Click", 0, 0xC000000000000000, 0x0300000000000000)]
         [InlineData("mnu_FlipLR_Click", 1, 0xD800000000000000, 0x2700000000000000)]
+        [InlineData("mnu_FlipLR_Click", 1, 0xF08080E080808000, 0x0F01010701010100, 1)]
         [InlineData("mnu_FlipTB_Click", 0, 0x0100000000000002, 0x0200000000000001)]
         [InlineData("mnu_ReflectLR_Click", 0, 0xC000000000000000, 0xC300000000000000)]
         [InlineData("mnu_ReflectTB_Click", 0, 0x0102030400000009, 0x0102030404030201)]
@@ -41,12 +42,13 @@ namespace CharPad.Tests
         [InlineData("mnu_Negative_Click", 0, 0x0F000000000000FF, 0xF0FFFFFFFFFFFF00)]
         [InlineData("mnu_PixelSwapChrMc1_Click", 1, 0xD800000000000000, 0x7800000000000000)]
         [InlineData("mnu_PixelSwapMc2Tsp_Click", 1, 0xD800000000000000, 0xD2AAAAAAAAAAAAAA)]
-        public void PixelRuleChangesOnlyTheSelectedCharactersInOneUndoStep(string handler, byte mode, ulong before, ulong after)
+        public void PixelRuleChangesOnlyTheSelectedCharactersInOneUndoStep(string handler, byte mode, ulong before, ulong after, byte colour = 11)
         {
             using (Form1 form = App.Start())
             {
                 C64_CharProject* prj = App.Project(form);
                 prj->mode = mode;
+                prj->cibuf[18] = colour;
                 SetChar(prj, 1, before);
                 SetChar(prj, 2, before);
                 SetChar(prj, 3, before);

@@ -112,6 +112,12 @@ namespace CharPad.Tests
 
             settile(prj, 4, 3);
             Assert.Equal(new ushort[] { 7, 8, 0, 0, 9, 9, 0, 0, 0, 0, 0, 0 }, Enumerable.Range(12, 12).Select(i => prj->TileArray->Data[i]));
+
+            conv(prj, 1, false);
+            prj->TileArray->Colours[1] = 6;
+            cnvmode(prj);
+            Assert.Equal(2, prj->CharacterColorMode);
+            Assert.Equal(new byte[] { 11, 6, 6 }, new[] { prj->CharArray->Attribs[1], prj->CharArray->Attribs[7], prj->CharArray->Attribs[9] });
             CharProject_Delete(prj);
         }
 

@@ -85,12 +85,14 @@ namespace CharPad.Tests
                 App.Click(edit, "btn_Char_Click");
                 prj->CharArray->Selected = 7;
                 prj->TileArray->Selected = 4;
+                prj->cset_compressed = 0;
 
                 App.Click(edit, "pbx_Edit_MouseDown", At(67, 67));
                 App.Click(edit, "pbx_Edit_MouseMove", new MouseEventArgs(MouseButtons.None, 0, 67, 67, 0));
 
                 Assert.Equal(new ushort[] { 0, 0, 0, 7 }, Enumerable.Range(16, 4).Select(i => prj->TileArray->Data[i]));
                 Assert.Equal("Cell : 1, 1  Char : 7", App.Field<ToolStripStatusLabel>(edit, "toolStripStatusLabel1").Text);
+                Assert.Equal(1, prj->cset_compressed);
             }
         }
 

@@ -77,4 +77,7 @@ int CharProject_Deserialize(C64_CharProject *prj, const uint8_t *buf, uint32_t l
 EXPORT void CharProject_InitRuntime(C64_CharProject *prj);
 EXPORT void CharProject_DataChanged(C64_CharProject *prj);
 
+/* pixels.c */
+int Cell_PixelWidth(const C64_CharProject *p, uint32_t chr, int tile);
+
 #endif

@@ -61,13 +61,20 @@ static void block_op(uint8_t *data, const uint16_t *cells, int cw, int ch, int s
         }
 }
 
+/* The unit of a block of n cells of tile (-1: none): bit pairs for SWAP or when a cell is multi-colour, else bits. */
+static int unit(const C64_CharProject *prj, const uint16_t *cells, int n, int tile, int op)
+{
+    int s = op == SWAP ? 2 : 1;
+    while (n--) if (Cell_PixelWidth(prj, cells[n], tile) == 2) s = 2;
+    return s;
+}
+
 /* Pixel work on each selected character or tile, cell work on the map selection; a and b are the bit pairs SWAP exchanges. */
 EXPORT void Edit_Transform(C64_CharProject *prj, int target, int op, int a, int b)
 {
     C64_TileArray *t = prj->TileArray;
     C64_TileMap *m = prj->Map;
-    int s = op == SWAP || prj->mode ? 2 : 1;
-    uint32_t lo, hi, i;
+    uint32_t lo, hi, i, n = t->Width * t->Height;
     if (target == 2) {
         if (m->SelW && m->SelH) grid_op(m->Data + m->SelY * m->Width + m->SelX, m->SelW, m->SelH, m->Width, op, 0, 0, 0);
         return;
@@ -75,8 +82,8 @@ EXPORT void Edit_Transform(C64_CharProject *prj, int target, int op, int a, int 
     sel_range(prj, target, &lo, &hi);
     for (i = lo; i <= hi; i++) {
         uint16_t c = i;
-        if (target == 0) block_op(prj->CharArray->Data, &c, 1, 1, s, op, a, b);
-        else block_op(prj->CharArray->Data, t->Data + i * t->Width * t->Height, t->Width, t->Height, s, op, a, b);
+        if (target == 0) block_op(prj->CharArray->Data, &c, 1, 1, unit(prj, &c, 1, -1, op), op, a, b);
+        else block_op(prj->CharArray->Data, t->Data + i * n, t->Width, t->Height, unit(prj, t->Data + i * n, n, i, op), op, a, b);
     }
 }
 

@@ -65,7 +65,7 @@ EXPORT void settile(C64_CharProject *prj, int w, int h)
 }
 
 /* Tile system off: the map is expanded into the characters of its tiles; the tile set is left
-   with one blank tile. Nothing changes past a map of 8192 x 8192. */
+   with one blank tile; per-tile colours pass to the characters. Nothing changes past a map of 8192 x 8192. */
 EXPORT void cnvmode(C64_CharProject *prj)
 {
     C64_TileMap *m = prj->Map;
@@ -74,6 +74,7 @@ EXPORT void cnvmode(C64_CharProject *prj)
     uint16_t *map;
 
     if (mw > MAX_MAP_DIM || mh > MAX_MAP_DIM) return;
+    if (prj->CharacterColorMode == 1) conv(prj, 2, 1);
     map = malloc((size_t)mw * mh * 2);
     for (y = 0; y < mh; y++)
         for (x = 0; x < mw; x++)

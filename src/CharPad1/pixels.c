@@ -10,16 +10,21 @@ typedef struct {
     int w, h, tile;
 } Grid;
 
+/* The width in columns of a pixel of character chr in a cell of tile (-1: none): 2 in a multi-colour cell. */
+int Cell_PixelWidth(const C64_CharProject *p, uint32_t chr, int tile)
+{
+    int col = p->CharacterColorMode == 2 ? p->CharArray->Attribs[chr] & 15
+        : p->CharacterColorMode == 1 && tile >= 0 ? p->TileArray->Colours[tile] & 15 : p->cibuf[18];
+    return p->mode && col >= 8 ? 2 : 1;
+}
+
 /* The pixel's row byte, its bit shift and its width in columns (2 in a multi-colour cell). */
 static uint8_t *locate(const Grid *g, int x, int y, int *shift, int *width)
 {
-    const C64_CharProject *p = g->prj;
     uint32_t chr = g->cells[(y / 8) * g->w + x / 8];
-    int col = p->CharacterColorMode == 2 ? p->CharArray->Attribs[chr] & 15
-        : p->CharacterColorMode == 1 && g->tile >= 0 ? p->TileArray->Colours[g->tile] & 15 : p->cibuf[18];
-    *width = p->mode && col >= 8 ? 2 : 1;
+    *width = Cell_PixelWidth(g->prj, chr, g->tile);
     *shift = 8 - *width - (x % 8 & ~(*width - 1));
-    return p->CharArray->Data + chr * 8 + y % 8;
+    return g->prj->CharArray->Data + chr * 8 + y % 8;
 }
 
 static int get(const Grid *g, int x, int y)
