@@ -222,14 +222,11 @@ EXPORT void CharProject_InitRuntime(C64_CharProject *prj)
     if (m->SelY + m->SelH > m->Height) m->SelH = m->Height - m->SelY;
 }
 
-/* Records the current state as a new undo step, dropping any redo steps. */
-static void undo_record(C64_CharProject *prj)
+/* Records img, the current state of size bytes, as a new undo step (the history keeps it),
+   dropping any redo steps. */
+static void undo_record(UndoHistory *h, uint8_t *img, uint32_t size)
 {
-    UndoHistory *h = prj->undo;
-    uint32_t size = CharProject_Serialize(prj, NULL);
-    uint8_t *img = malloc(size);
     int i;
-    CharProject_Serialize(prj, img);
     for (i = h->pos + 1; i < h->count; i++) free(h->step[i]);
     h->count = h->pos + 1;
     if (h->count == UNDO_STEPS) {
@@ -243,12 +240,6 @@ static void undo_record(C64_CharProject *prj)
     h->pos = h->count++;
 }
 
-EXPORT void CharProject_ProjectUpdated(C64_CharProject *prj)
-{
-    undo_clear(prj->undo);
-    undo_record(prj);
-}
-
 EXPORT void CharProject_UndoCheckpoint(C64_CharProject *prj)
 {
     UndoHistory *h = prj->undo;
@@ -256,8 +247,15 @@ EXPORT void CharProject_UndoCheckpoint(C64_CharProject *prj)
     uint8_t *img = malloc(size);
     CharProject_Serialize(prj, img);
     if (h->pos < 0 || h->size[h->pos] != size || memcmp(h->step[h->pos], img, size) != 0)
-        undo_record(prj);
-    free(img);
+        undo_record(h, img, size);
+    else
+        free(img);
+}
+
+EXPORT void CharProject_ProjectUpdated(C64_CharProject *prj)
+{
+    undo_clear(prj->undo);
+    CharProject_UndoCheckpoint(prj);
 }
 
 /* An edit finished: a step is recorded only when the project differs from the last one recorded. */
