@@ -925,6 +925,7 @@ namespace CharPad
 
             frm_About = new FormAbout();
             frm_About.ShowDialog(this);
+            frm_About.Dispose();
         }
 
         unsafe private void mnu_Undo_Click(object sender, EventArgs e)

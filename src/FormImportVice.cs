@@ -676,9 +676,8 @@ public partial class FormImportVice : Form
 		if (seqsz > bufsz)
 			return -1;
 
-		// Scans only start positions below bufsz - seqsz, so a match ending exactly at the last
-		// byte is not found; with seqsz == bufsz the loop never runs and the result is -1.
-		for (int i = 0; i < bufsz - seqsz; i++)
+		// Scans every start position up to bufsz - seqsz, so a match may end at the last byte.
+		for (int i = 0; i <= bufsz - seqsz; i++)
 		{
 			// A pattern byte of -1 (0xFF read as sbyte) is a wildcard that matches any buffer
 			// byte, including at the first position.
@@ -926,13 +925,18 @@ public partial class FormImportVice : Form
 
 		if (dlg_SaveDump.ShowDialog() == DialogResult.OK)
 		{
-			// OpenFile can return null; the stream is closed only on the success path, and an
-			// exception from SaveDump skips the Close.
+			// OpenFile can return null; the stream is closed even when SaveDump throws.
 			fileStream = dlg_SaveDump.OpenFile();
 			if (fileStream != null)
 			{
-				this.SaveDump(fileStream);
-				fileStream.Close();
+				try
+				{
+					this.SaveDump(fileStream);
+				}
+				finally
+				{
+					fileStream.Close();
+				}
 			}
 			else
 			{

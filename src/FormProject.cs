@@ -498,10 +498,11 @@ namespace CharPad
             e.Graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighSpeed;
             e.Graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
             // The multicolour palette image is shown only for the char pen while prj->mode is 1.
+            // The image list hands out a new copy of an image on each read; each is disposed once drawn.
             if (rdo_PenChar.Checked && prj->mode == 1)
-                e.Graphics.DrawImage(imageList1.Images[1], 0, 0, w, h);
+                using (Image img = imageList1.Images[1]) e.Graphics.DrawImage(img, 0, 0, w, h);
             else
-                e.Graphics.DrawImage(imageList1.Images[0], 0, 0, w, h);
+                using (Image img = imageList1.Images[0]) e.Graphics.DrawImage(img, 0, 0, w, h);
             // Reads the pen's colour index from cibuf at offset 15 plus pen, so pen 0 to 3 reads
             // entries 15 to 18.
             int c = prj->cibuf[15 + prj->pen];
@@ -512,7 +513,7 @@ namespace CharPad
             xx = ((c & 7) * x0);
             yy = (((c & 8) >> 3) * y0);
 
-            e.Graphics.DrawImage(imageList2.Images[0], xx, yy, x0, y0);
+            using (Image img = imageList2.Images[0]) e.Graphics.DrawImage(img, xx, yy, x0, y0);
         }
 
         /// <summary>
@@ -786,7 +787,7 @@ namespace CharPad
             if (prj->TileMode == 1)
                 return;
 
-            // A new dialog is made on each click and is not disposed here.
+            // A new dialog is made on each click and disposed once it closes.
             form = new FormTileSizeDialog();
 
             if (form.ShowDialog() == DialogResult.OK)
@@ -808,6 +809,7 @@ namespace CharPad
                 // checked Enabled.
                 rdo_TileSystemOff.Checked = true;
             }
+            form.Dispose();
         }
 
         private void rdo_TileSystemOff_MouseClick(object sender, MouseEventArgs e)
@@ -879,10 +881,10 @@ namespace CharPad
             float y0 = (float)(h / 2.0);
             e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.Bilinear;
             e.Graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
-            e.Graphics.DrawImage(imageList1.Images[2], 0, 0, w, h);
+            using (Image img = imageList1.Images[2]) e.Graphics.DrawImage(img, 0, 0, w, h);
             // the current material is marked like the current colour
             int m = prj->material;
-            e.Graphics.DrawImage(imageList2.Images[1], (m & 7) * x0, ((m & 8) >> 3) * y0, x0, y0);
+            using (Image img = imageList2.Images[1]) e.Graphics.DrawImage(img, (m & 7) * x0, ((m & 8) >> 3) * y0, x0, y0);
         }
     }
 }
