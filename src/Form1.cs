@@ -692,6 +692,8 @@ namespace CharPad
                     // load tile set data of file size
                     if (TileArray_LoadTilesetFromStreamAuto(project1->TileArray, input_file))
                     {
+                        // the loaded tiles may share characters
+                        project1->cset_compressed = 1;
                         // reset project and child forms
                         CharProject_InitRuntime(project1);
                         CharProject_ProjectUpdated(project1);
@@ -1009,6 +1011,8 @@ namespace CharPad
                 {
                     TileArray_SetTileQuantity(project1->TileArray, 256);
                     TileArray_InitMaskPattern(project1->TileArray);
+                    // the mask pattern's tiles share characters
+                    project1->cset_compressed = 1;
                 }
 
                 // preset map
@@ -1037,6 +1041,7 @@ namespace CharPad
                 // keeps ticking during a modal dialog, so the views update while it is open.
                 formImportVice.ShowDialog();
                 // The ripped project is the base of the history, as after File > Open Project.
+                CharProject_InitRuntime(project1);
                 CharProject_ProjectUpdated(project1);
             }
         }
@@ -1208,7 +1213,8 @@ namespace CharPad
                 project1->ReRenderChars = 1;
                 project1->ReRenderTiles = 1;
                 project1->ReRenderMap = 1;
-                return true;
+                // Nothing is decompressed when the cells would need more than 8192 characters.
+                return project1->cset_compressed == 0;
             }
             else
             {

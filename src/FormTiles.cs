@@ -460,6 +460,9 @@ namespace CharPad
                     && q > 0
                     && q < 8193)
                 {
+                    // New tiles are of character 0, which tile 0 holds too.
+                    if (q > prj->TileArray->Quantity)
+                        prj->cset_compressed = 1;
                     // The length is set first, so that q-1 is a valid last tile index for the
                     // selection that follows.
                     Module1.TileArray_SetTileQuantity(prj->TileArray, q);
@@ -504,9 +507,14 @@ namespace CharPad
 					proceed = false;
 			}
 
+			// Cells a tile gains are of character 0, which tile 0 holds too.
+			bool grows = num_tiles_width > prj->TileArray->Width || num_tiles_height > prj->TileArray->Height;
+
 			// The project is marked modified only when the new dimensions are accepted.
 			if (proceed && Module1.SetDimensions_CharsetAndTiles(prj->TileArray, num_tiles_width, num_tiles_height, true))
             {
+				if (grows)
+					prj->cset_compressed = 1;
 				Module1.CharProject_InitRuntime(prj);
 				Module1.CharProject_DataChanged(prj);
 				prj->ResetStates = 1;

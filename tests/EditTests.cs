@@ -151,5 +151,31 @@ namespace CharPad.Tests
                 Assert.Equal(0x0100000000000000ul, Char(prj, tiles->Data[25]));
             }
         }
+
+        [Fact]
+        public void TilePixelsStayWhenTheTilesNeedMoreCharactersThanDecompressionGives()
+        {
+            using (Form1 form = App.Start())
+            {
+                C64_CharProject* prj = App.Project(form);
+                prj->mode = 0;
+                Assert.True(SetDimensions_CharsetAndTiles(prj->TileArray, 8, 8, true));
+                SetChar(prj, 0, 0x8000000000000000);
+                Activate(form, "formTiles");
+                Timer yes = new Timer { Interval = 50 };
+                yes.Tick += (s, e) =>
+                {
+                    for (int i = 0; i < Application.OpenForms.Count; i++)
+                        if (Application.OpenForms[i].Modal)
+                            Application.OpenForms[i].DialogResult = DialogResult.Yes;
+                };
+                yes.Start();
+                App.Click(form, "mnu_FlipLR_Click");
+                yes.Dispose();
+
+                Assert.Equal(1, prj->cset_compressed);
+                Assert.Equal(0x8000000000000000ul, Char(prj, 0));
+            }
+        }
     }
 }

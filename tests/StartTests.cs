@@ -104,6 +104,9 @@ namespace CharPad.Tests
             using (Form1 form = App.Start())
             {
                 C64_CharProject* prj = App.Project(form);
+                prj->Map->SelW = 40;
+                prj->Map->SelH = 25;
+                prj->cset_compressed = 0;
                 Timer answer = new Timer { Interval = 50 };
                 answer.Tick += (s, e) =>
                 {
@@ -121,6 +124,8 @@ namespace CharPad.Tests
                 App.Click(form, "mnu_ImportViceSnapshot_Click");
                 answer.Dispose();
                 Assert.Equal(4u, prj->Map->Width);
+                Assert.Equal(4u, prj->Map->SelW);
+                Assert.Equal(1, prj->cset_compressed);
 
                 Press(App.Field<FormCharEdit>(form, "formCharEdit"), MouseButtons.Left, 0);
                 App.Click(form, "mnu_Undo_Click");

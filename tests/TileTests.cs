@@ -59,11 +59,15 @@ namespace CharPad.Tests
             {
                 C64_CharProject* prj = App.Project(form);
                 FormTiles tiles = App.Field<FormTiles>(form, "formTiles");
+                CharProject_DecompressAllData(prj);
                 Quantity(tiles, "0");
                 Quantity(tiles, "8193");
                 Assert.Equal(256u, prj->TileArray->Quantity);
+                Quantity(tiles, "256");
+                Assert.Equal(0, prj->cset_compressed);
                 Quantity(tiles, "8192");
                 Assert.Equal(8192u, prj->TileArray->Quantity);
+                Assert.Equal(1, prj->cset_compressed);
 
                 prj->TileArray->Selected = prj->TileArray->SelEnd = 10;
                 prj->Map->Data[0] = 200;
