@@ -120,15 +120,7 @@ namespace CharPad.Tests
                 CharProject_DataChanged(prj);
 
                 // OK the dialog with its default choices as soon as it is up
-                Timer answer = new Timer { Interval = 50 };
-                answer.Tick += (s, e) =>
-                {
-                    foreach (FormCompressDialog f in Application.OpenForms.OfType<FormCompressDialog>().ToList())
-                        f.DialogResult = DialogResult.OK;
-                };
-                answer.Start();
-                App.Click(form, "mnu_Compress_Click");
-                answer.Stop();
+                App.ClickAnswering(form, "mnu_Compress_Click", f => f.DialogResult = DialogResult.OK);
 
                 Assert.Equal(2u, prj->CharArray->Quantity);
                 Assert.Equal(1u, prj->TileArray->Quantity);

@@ -162,16 +162,7 @@ namespace CharPad.Tests
                 Assert.True(SetDimensions_CharsetAndTiles(prj->TileArray, 8, 8, true));
                 SetChar(prj, 0, 0x8000000000000000);
                 Activate(form, "formTiles");
-                Timer yes = new Timer { Interval = 50 };
-                yes.Tick += (s, e) =>
-                {
-                    for (int i = 0; i < Application.OpenForms.Count; i++)
-                        if (Application.OpenForms[i].Modal)
-                            Application.OpenForms[i].DialogResult = DialogResult.Yes;
-                };
-                yes.Start();
-                App.Click(form, "mnu_FlipLR_Click");
-                yes.Dispose();
+                App.ClickAnswering(form, "mnu_FlipLR_Click", f => f.DialogResult = DialogResult.Yes);
 
                 Assert.Equal(1, prj->cset_compressed);
                 Assert.Equal(0x8000000000000000ul, Char(prj, 0));

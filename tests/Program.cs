@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Windows.Forms;
@@ -52,6 +53,25 @@ namespace CharPad.Tests
         {
             owner.GetType().GetMethod(handler, Any).Invoke(owner, new object[] { null, e ?? EventArgs.Empty });
             Pump();
+        }
+
+        /// <summary>
+        /// Runs an event handler as Click does, while a timer hands each modal dialog that it opens
+        /// to answer, as the user answers it.
+        /// </summary>
+        public static void ClickAnswering(object owner, string handler, Action<Form> answer)
+        {
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f.Modal)
+                            answer(f);
+                };
+                timer.Start();
+                Click(owner, handler);
+            }
         }
     }
 }

@@ -107,22 +107,16 @@ namespace CharPad.Tests
                 prj->Map->SelW = 40;
                 prj->Map->SelH = 25;
                 prj->cset_compressed = 0;
-                Timer answer = new Timer { Interval = 50 };
-                answer.Tick += (s, e) =>
+                App.ClickAnswering(form, "mnu_ImportViceSnapshot_Click", f =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                        if (f is FormImportVice dlg)
-                        {
-                            answer.Stop();
-                            App.Field<NumericUpDown>(dlg, "upd_MapWidth").Value = 4;
-                            dlg.Close();
-                        }
-                        else if (f.Modal)
-                            f.DialogResult = DialogResult.Yes;
-                };
-                answer.Start();
-                App.Click(form, "mnu_ImportViceSnapshot_Click");
-                answer.Dispose();
+                    if (f is FormImportVice dlg)
+                    {
+                        App.Field<NumericUpDown>(dlg, "upd_MapWidth").Value = 4;
+                        dlg.Close();
+                    }
+                    else
+                        f.DialogResult = DialogResult.Yes;
+                });
                 Assert.Equal(4u, prj->Map->Width);
                 Assert.Equal(4u, prj->Map->SelW);
                 Assert.Equal(1, prj->cset_compressed);
