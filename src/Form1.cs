@@ -332,7 +332,7 @@ namespace CharPad
             mnu_ReflectTB.Enabled = btn_ReflectTB.Enabled = pixels;
             mnu_Negative.Enabled = pixels;
             mnu_ReverseOrder.Enabled = pixels;
-            mnu_PixelSwap.Enabled = pixels && project1->mode != 0;
+            mnu_PixelSwap.Enabled = pixels && project1->MulticolourMode != 0;
 
             mnu_Decompress.Enabled = btn_Decompress.Enabled = tileMode && project1->cset_compressed != 0;
             mnu_ViewTiles.Enabled = mnu_ViewTileEditor.Enabled = tileMode;

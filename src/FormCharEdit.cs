@@ -31,7 +31,7 @@ public unsafe partial class FormCharEdit : Form
 
 	private System.ComponentModel.Container components;
 
-	public unsafe FormCharEdit(Form Parent, C64_CharProject* pp)
+	public unsafe FormCharEdit(Form Parent, C64_CharProject* project)
 	{
 		// If InitializeComponent throws, the half-built form is disposed.
 		bool completed = false;
@@ -39,7 +39,7 @@ public unsafe partial class FormCharEdit : Form
 		{
 			this.AutoScaleMode = AutoScaleMode.None;
 			this.InitializeComponent();
-			this.prj = pp;
+			this.prj = project;
 			completed = true;
 		}
 		finally
@@ -209,7 +209,7 @@ public unsafe partial class FormCharEdit : Form
 	private unsafe void EditPixel(MouseEventArgs e, bool press)
 	{
 		uint chr = this.prj->CharArray->Selected;
-		bool multi = this.prj->mode != 0 && Module1.CellColour(this.prj, chr, -1) >= 8;
+		bool multi = this.prj->MulticolourMode != 0 && Module1.CellColour(this.prj, chr, -1) >= 8;
 		int x = e.X / (this.pbx_Edit.Width / 8);
 		int y = e.Y / (this.pbx_Edit.Height / 8);
 		if (e.X < 0 || e.Y < 0 || x > 7 || y > 7)
@@ -268,7 +268,7 @@ public unsafe partial class FormCharEdit : Form
 		int col = Module1.CellColour(this.prj, chr, -1);
 		int pw = this.pbx_Edit.Width / 8;
 		int ph = this.pbx_Edit.Height / 8;
-		int step = this.prj->mode != 0 && col >= 8 ? 2 : 1;
+		int step = this.prj->MulticolourMode != 0 && col >= 8 ? 2 : 1;
 		for (int y = 0; y < 8; y++)
 			for (int x = 0; x < 8; x++)
 			{

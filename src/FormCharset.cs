@@ -10,8 +10,8 @@ using System.Windows.Forms.VisualStyles;
 public unsafe partial class FormCharset : Form
 {
 	/// <summary>
-	/// Points at project data shared with other windows. It is passed on to Module1.rw and never
-	/// freed here.
+	/// Points at project data shared with other windows. It is passed on to Module1.RenderItems and
+	/// never freed here.
 	/// </summary>
 	private unsafe C64_CharProject* prj;
 
@@ -57,7 +57,7 @@ public unsafe partial class FormCharset : Form
 
 	private System.ComponentModel.Container components;
 
-	public unsafe FormCharset(Form Parent, C64_CharProject* pp)
+	public unsafe FormCharset(Form Parent, C64_CharProject* project)
 	{
 		// If any setup step throws, the half-built form is disposed before the exception leaves
 		// the constructor.
@@ -66,7 +66,7 @@ public unsafe partial class FormCharset : Form
 		{
 			this.AutoScaleMode = AutoScaleMode.None;
 			this.InitializeComponent();
-			this.prj = pp;
+			this.prj = project;
 			// ResetForm sets zoom to 2, so it must run before MakeBitmap, which divides by zoom *
 			// 8.
 			this.ResetForm();
@@ -369,7 +369,7 @@ public unsafe partial class FormCharset : Form
 			grid = false;
 		}
 
-		this.bmp_buf = Module1.rw(this.prj, B_Num_H, B_Num_V, _skip, chars, grid);
+		this.bmp_buf = Module1.RenderItems(this.prj, B_Num_H, B_Num_V, _skip, chars, grid);
 	}
 
 	/// <summary>

@@ -142,7 +142,7 @@ namespace CharPad
             for (int i = 0; i < map.Length; i++)
                 project->Map->Data[i] = map[i];
             project->TileMode = 0;
-            project->mode = 0;
+            project->MulticolourMode = 0;
             project->CharacterColorMode = 2;
             project->cibuf[15] = (byte)background;
             return project;

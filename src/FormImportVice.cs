@@ -66,7 +66,7 @@ public partial class FormImportVice : Form
 	private OpenFileDialog dlg_OpenFile;
 	private SaveFileDialog dlg_SaveDump;
 
-	public unsafe FormImportVice(Form Parent, C64_CharProject* pp)
+	public unsafe FormImportVice(Form Parent, C64_CharProject* project)
 	{
 		//
 		// Required for Windows Form Designer support
@@ -76,7 +76,7 @@ public partial class FormImportVice : Form
 		//
 		// Init variables
 		//
-		this.prj = pp;
+		this.prj = project;
 
 		int i;
 		// The 64K buffer mirrors the full address space; it is zeroed so that SaveDump and the

@@ -14,7 +14,7 @@ namespace CharPad
 		private bool data_modified;
 		private bool selection_modified;
 
-		public unsafe FormMap(System.Windows.Forms.Form Parent, C64_CharProject* pp)
+		public unsafe FormMap(System.Windows.Forms.Form Parent, C64_CharProject* project)
 		{
 			// Auto-scaling is switched off before the designer code runs, so the 640×400 picture
 			// box keeps exact pixel sizes and the 40×25 resize math stays correct.
@@ -22,7 +22,7 @@ namespace CharPad
 
 			InitializeComponent();
 
-			prj = pp;
+			prj = project;
 			// The zoom is reset to 2 here because the zoom field starts at 0 and the bitmap built
 			// next depends on it.
 			ResetForm(true);

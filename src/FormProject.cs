@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-#pragma warning disable CS0168
-
 namespace CharPad
 {
     public unsafe partial class FormProject : Form
@@ -22,7 +20,7 @@ namespace CharPad
         /// Parent is not stored here; the closing handler uses the form's own Parent property
         /// instead.
         /// </summary>
-        public FormProject(Form Parent, C64_CharProject* pp)
+        public FormProject(Form Parent, C64_CharProject* project)
         {
             // Turned off before InitializeComponent, which sets AutoScaleMode to Font again near
             // its end.
@@ -30,9 +28,9 @@ namespace CharPad
 
             InitializeComponent();
 
-            prj = pp;
+            prj = project;
 
-            // Runs before the form is shown, so pp must already point at a live project.
+            // Runs before the form is shown, so project must already point at a live project.
             UpdateForm();
         }
 
@@ -78,7 +76,6 @@ namespace CharPad
 
         protected void InitializeComponent()
         {
-            ToolStripItem[] tsib = null;
             System.ComponentModel.ComponentResourceManager resources = null;
 
             this.components = new System.ComponentModel.Container();
@@ -253,9 +250,7 @@ namespace CharPad
             // statusStrip1
             // 
             this.statusStrip1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Visible;
-            tsib = new ToolStripItem[1];
-            tsib[0] = this.toolStripStatusLabel1;
-            this.statusStrip1.Items.AddRange(tsib);
+            this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1 });
             this.statusStrip1.Location = new System.Drawing.Point(0, 547);
             this.statusStrip1.Name = "statusStrip1";
             this.statusStrip1.Size = new System.Drawing.Size(192, 22);
@@ -497,9 +492,9 @@ namespace CharPad
             e.Graphics.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceOver;
             e.Graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighSpeed;
             e.Graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
-            // The multicolour palette image is shown only for the char pen while prj->mode is 1.
+            // The multicolour palette image is shown only for the char pen in multi-colour mode.
             // The image list hands out a new copy of an image on each read; each is disposed once drawn.
-            if (rdo_PenChar.Checked && prj->mode == 1)
+            if (rdo_PenChar.Checked && prj->MulticolourMode == 1)
                 using (Image img = imageList1.Images[1]) e.Graphics.DrawImage(img, 0, 0, w, h);
             else
                 using (Image img = imageList1.Images[0]) e.Graphics.DrawImage(img, 0, 0, w, h);
@@ -580,22 +575,15 @@ namespace CharPad
             int h = pbx_PaletteMaterials.Height;
             float x0 = (float)(w / 8.0);
             float y0 = (float)(h / 2.0);
-            float xc, yc, xp, yp;
-            int pp;
 
             // MouseMove also fires while a button is held and the pointer is dragged outside, so
             // coordinates are range-checked.
             if (e.X > -1 && e.Y > -1 && e.X < w && e.Y < h)
             {
-                xp = e.X;
-                yp = e.Y;
-
                 // Column plus eight times row; at (45, 20) this is 2.25 + 8, shown as material 10.
-                xc = (float)(xp / x0 + (int)(yp / y0) * 8);
+                int m = (int)(e.X / x0 + (int)(e.Y / y0) * 8);
 
-                pp = (int)xc;
-
-                toolStripStatusLabel1.Text = "Material : " + pp;
+                toolStripStatusLabel1.Text = "Material : " + m;
             }
             else
             {
@@ -688,10 +676,10 @@ namespace CharPad
         /// </summary>
         private void rdo_MulticolourOn_MouseClick(object sender, MouseEventArgs e)
         {
-            if (prj->mode != 0)
+            if (prj->MulticolourMode != 0)
                 return;
 
-            prj->mode = 1;
+            prj->MulticolourMode = 1;
             Module1.CharProject_DataChanged(prj);
             UpdateForm();
             // Redraw flags are set after UpdateForm; the other views read them to repaint with the
@@ -704,10 +692,10 @@ namespace CharPad
 
         private void rdo_MulticolourOff_MouseClick(object sender, MouseEventArgs e)
         {
-            if (prj->mode == 0)
+            if (prj->MulticolourMode == 0)
                 return;
 
-            prj->mode = 0;
+            prj->MulticolourMode = 0;
             Module1.CharProject_DataChanged(prj);
             UpdateForm();
             prj->RedrawAll =
@@ -722,8 +710,8 @@ namespace CharPad
                 return;
 
             // Going back to global colouring never asks and always passes true for translation to
-            // Module1.conv.
-            Module1.conv(prj, 0, true);
+            // Module1.CharProject_SetColouringMethod.
+            Module1.CharProject_SetColouringMethod(prj, 0, true);
             Module1.CharProject_DataChanged(prj);
             UpdateForm();
             prj->RedrawAll =
@@ -747,7 +735,7 @@ namespace CharPad
                 "to the new one?", "CharPad", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes)
                 trans = true;
 
-            Module1.conv(prj, 1, trans);
+            Module1.CharProject_SetColouringMethod(prj, 1, trans);
             Module1.CharProject_DataChanged(prj);
             UpdateForm();
             prj->RedrawAll =
@@ -771,7 +759,7 @@ namespace CharPad
                 "to the new one?", "CharPad", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes)
                 trans = true;
 
-            Module1.conv(prj, 2, trans);
+            Module1.CharProject_SetColouringMethod(prj, 2, trans);
             Module1.CharProject_DataChanged(prj);
             UpdateForm();
             prj->RedrawAll =
@@ -793,7 +781,7 @@ namespace CharPad
             if (form.ShowDialog() == DialogResult.OK)
             {
                 // The tile size chosen in the dialog.
-                Module1.settile(prj, form.TileWidth, form.TileHeight);
+                Module1.CharProject_EnableTileSystem(prj, form.TileWidth, form.TileHeight);
                 Module1.CharProject_DataChanged(prj);
 
                 UpdateForm();
@@ -826,7 +814,7 @@ namespace CharPad
                 "\r\n\r\nThis operation cannot be undone, proceed?", "CharPad",
                 MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.OK)
             {
-                Module1.cnvmode(prj);
+                Module1.CharProject_DisableTileSystem(prj);
                 Module1.CharProject_DataChanged(prj);
             }
 
@@ -861,8 +849,8 @@ namespace CharPad
             rdo_PenMulti1.Checked = prj->pen == 1;
             rdo_PenMulti2.Checked = prj->pen == 2;
             rdo_PenChar.Checked = prj->pen == 3;
-            rdo_MulticolourOn.Checked = prj->mode != 0;
-            rdo_MulticolourOff.Checked = prj->mode == 0;
+            rdo_MulticolourOn.Checked = prj->MulticolourMode != 0;
+            rdo_MulticolourOff.Checked = prj->MulticolourMode == 0;
             rdo_ColourGlobal.Checked = prj->CharacterColorMode == 0;
             rdo_ColourPerTile.Checked = prj->CharacterColorMode == 1;
             rdo_ColourPerChar.Checked = prj->CharacterColorMode == 2;

@@ -11,7 +11,7 @@ namespace CharPad
 	{
 		unsafe private C64_CharProject* prj;
 
-		unsafe public FormTileEdit(System.Windows.Forms.Form Parent, C64_CharProject* pp)
+		unsafe public FormTileEdit(System.Windows.Forms.Form Parent, C64_CharProject* project)
 		{
 			// If any step below throws, the partly built form is disposed here so its handle and
 			// controls are not leaked.
@@ -21,7 +21,7 @@ namespace CharPad
 
 				InitializeComponent();
 
-				prj = pp;
+				prj = project;
 
 				ResetForm();
 				MakeBitmap();

@@ -37,7 +37,7 @@ namespace CharPad
         private ToolStripComboBox tscbx_Size;
         private IContainer components = null;
 
-        public unsafe FormTiles(Form Parent, C64_CharProject* pp)
+        public unsafe FormTiles(Form Parent, C64_CharProject* project)
         {
             try
             {
@@ -53,7 +53,7 @@ namespace CharPad
                         if (wl != 1 || hl != 1)
                             this.tscbx_Size.Items.Add(wl.ToString() + " x " + hl.ToString());
 
-                prj = pp;
+                prj = project;
                 confirm_size_change = true;
                 
                 ResetForm(true);
@@ -466,7 +466,7 @@ namespace CharPad
                     // The length is set first, so that q-1 is a valid last tile index for the
                     // selection that follows.
                     Module1.TileArray_SetTileQuantity(prj->TileArray, q);
-				    Module1.DetermineChar_SelectedTile(prj->TileArray, ((uint)q)-1);
+				    Module1.TileArray_ClampSelection(prj->TileArray, ((uint)q)-1);
 				    Module1.CharProject_InitRuntime(prj);
 				    Module1.CharProject_DataChanged(prj);
 				    prj->ResetStates = 1;
@@ -511,7 +511,7 @@ namespace CharPad
 			bool grows = num_tiles_width > prj->TileArray->Width || num_tiles_height > prj->TileArray->Height;
 
 			// The project is marked modified only when the new dimensions are accepted.
-			if (proceed && Module1.SetDimensions_CharsetAndTiles(prj->TileArray, num_tiles_width, num_tiles_height, true))
+			if (proceed && Module1.TileArray_SetTileSize(prj->TileArray, num_tiles_width, num_tiles_height, true))
             {
 				if (grows)
 					prj->cset_compressed = 1;
@@ -559,7 +559,7 @@ namespace CharPad
 
             if (bmp_buf != null)
                 bmp_buf.Dispose();
-            bmp_buf = Module1.rw(prj, B_Num_H, B_Num_V, scb_Scroll.Value, false, btn_Shades.Checked);
+            bmp_buf = Module1.RenderItems(prj, B_Num_H, B_Num_V, scb_Scroll.Value, false, btn_Shades.Checked);
         }
 
         private unsafe void pbx_Tiles_Paint(object sender, PaintEventArgs e)

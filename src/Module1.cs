@@ -35,14 +35,14 @@ namespace CharPad
         [DllImport(Engine)] public static extern void TileArray_InitMaskPattern(C64_TileArray* tiles);
         [DllImport(Engine)] public static extern void TileMap_InitDefaultMap(C64_TileMap* map);
         [DllImport(Engine)] public static extern void TileMap_SetSize(C64_TileMap* map, uint width, uint height);
-        [DllImport(Engine)] public static extern void DetermineChar_SelectedTile(C64_TileArray* tiles, uint last);
-        [DllImport(Engine)] [return: MarshalAs(UnmanagedType.U1)] public static extern bool SetDimensions_CharsetAndTiles(C64_TileArray* tiles, int width, int height, [MarshalAs(UnmanagedType.U1)] bool keep);
+        [DllImport(Engine)] public static extern void TileArray_ClampSelection(C64_TileArray* tiles, uint last);
+        [DllImport(Engine)] [return: MarshalAs(UnmanagedType.U1)] public static extern bool TileArray_SetTileSize(C64_TileArray* tiles, int width, int height, [MarshalAs(UnmanagedType.U1)] bool keep);
         #endregion
 
         #region Engine: editing tools
-        [DllImport(Engine)] public static extern void conv(C64_CharProject* prj, int method, [MarshalAs(UnmanagedType.U1)] bool translate);
-        [DllImport(Engine)] public static extern void settile(C64_CharProject* prj, int width, int height);
-        [DllImport(Engine)] public static extern void cnvmode(C64_CharProject* prj);
+        [DllImport(Engine)] public static extern void CharProject_SetColouringMethod(C64_CharProject* prj, int method, [MarshalAs(UnmanagedType.U1)] bool translate);
+        [DllImport(Engine)] public static extern void CharProject_EnableTileSystem(C64_CharProject* prj, int width, int height);
+        [DllImport(Engine)] public static extern void CharProject_DisableTileSystem(C64_CharProject* prj);
         [DllImport(Engine)] public static extern void CharProject_RemoveDuplicateChars(C64_CharProject* prj);
         [DllImport(Engine)] public static extern void CharProject_RemoveDuplicateTiles(C64_CharProject* prj);
         [DllImport(Engine)] public static extern void CharProject_RemoveUnusedTiles(C64_CharProject* prj);
@@ -156,7 +156,7 @@ namespace CharPad
         public static int PixelColour(C64_CharProject* prj, uint chr, int x, int y, int col, bool shades)
         {
             int row = prj->CharArray->Data[chr * 8 + y];
-            bool multi = prj->mode != 0 && col >= 8;
+            bool multi = prj->MulticolourMode != 0 && col >= 8;
             int bits = multi ? (row >> (6 - (x & 6))) & 3 : ((row >> (7 - x)) & 1) * 3;
             if (shades)
             {
@@ -207,7 +207,7 @@ namespace CharPad
         /// A 1:1 bitmap of cols x rows characters (chars true) or tiles, starting at item row
         /// skipRows; the selected range is drawn inverted and shades is material vision.
         /// </summary>
-        public static Bitmap rw(C64_CharProject* prj, int cols, int rows, int skipRows, bool chars, bool shades)
+        public static Bitmap RenderItems(C64_CharProject* prj, int cols, int rows, int skipRows, bool chars, bool shades)
         {
             int iw = chars ? 8 : (int)prj->TileArray->Width * 8;
             int ih = chars ? 8 : (int)prj->TileArray->Height * 8;

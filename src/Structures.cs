@@ -55,7 +55,7 @@ namespace CharPad
         public C64_TileMap* Map;
         private void* undo;
         public byte TileMode;
-        public byte mode;
+        public byte MulticolourMode;
         public byte CharacterColorMode;
         public byte pen;
         public byte material;

@@ -121,11 +121,11 @@ namespace CharPad.Tests
                 C64_CharProject* prj = App.Project(form);
                 byte* data = prj->CharArray->Data;
                 App.Click(App.Field<FormCharEdit>(form, "formCharEdit"), "btn_Pen2_Click");
-                prj->mode = 0;
+                prj->MulticolourMode = 0;
                 Stroke(form, 0, 0);
                 Stroke(form, 7, 7);
                 Assert.Equal(new byte[] { 0xC0, 0xC0, 0, 0, 0, 0, 0, 0x01, 0 }, Bytes(data, 9));
-                prj->mode = 1;
+                prj->MulticolourMode = 1;
                 Stroke(form, 7, 6);
                 Assert.Equal(new byte[] { 0x03, 0x03, 0 }, Bytes(data + 6, 3));
             }
@@ -138,7 +138,7 @@ namespace CharPad.Tests
             {
                 C64_CharProject* prj = App.Project(form);
                 byte* data = prj->CharArray->Data;
-                prj->mode = 0;
+                prj->MulticolourMode = 0;
                 for (int y = 0; y < 8; y++)
                     data[y] = 0x10;
                 data[8] = 0;

@@ -47,7 +47,7 @@ namespace CharPad.Tests
             using (Form1 form = App.Start())
             {
                 C64_CharProject* prj = App.Project(form);
-                prj->mode = mode;
+                prj->MulticolourMode = mode;
                 prj->cibuf[18] = colour;
                 SetChar(prj, 1, before);
                 SetChar(prj, 2, before);
@@ -126,7 +126,7 @@ namespace CharPad.Tests
             {
                 C64_CharProject* prj = App.Project(form);
                 C64_TileArray* tiles = prj->TileArray;
-                prj->mode = 0;
+                prj->MulticolourMode = 0;
                 for (int k = 0; k < 4; k++)
                     tiles->Data[k] = (ushort)(k + 1);
                 SetChar(prj, 1, 0x8000000000000000);
@@ -158,8 +158,8 @@ namespace CharPad.Tests
             using (Form1 form = App.Start())
             {
                 C64_CharProject* prj = App.Project(form);
-                prj->mode = 0;
-                Assert.True(SetDimensions_CharsetAndTiles(prj->TileArray, 8, 8, true));
+                prj->MulticolourMode = 0;
+                Assert.True(TileArray_SetTileSize(prj->TileArray, 8, 8, true));
                 SetChar(prj, 0, 0x8000000000000000);
                 Activate(form, "formTiles");
                 App.ClickAnswering(form, "mnu_FlipLR_Click", f => f.DialogResult = DialogResult.Yes);

@@ -24,7 +24,7 @@ namespace CharPad.Tests
             {
                 C64_CharProject* prj = App.Project(form);
                 CharArray_SetCharacterQuantity(prj->CharArray, 300);
-                SetDimensions_CharsetAndTiles(prj->TileArray, 3, 4, true);
+                TileArray_SetTileSize(prj->TileArray, 3, 4, true);
                 prj->TileArray->Data[5] = 299;
                 string path = Path.GetTempFileName();
                 File.WriteAllBytes(path, Save(prj));

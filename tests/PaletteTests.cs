@@ -59,7 +59,7 @@ namespace CharPad.Tests
         }
 
         [Fact]
-        public void ConvTranslatesColoursBetweenMethods()
+        public void SetColouringMethodTranslatesColoursBetweenMethods()
         {
             C64_CharProject* prj = CharProject_New();
             C64_CharArray* c = prj->CharArray;
@@ -67,55 +67,55 @@ namespace CharPad.Tests
             prj->cibuf[18] = 5;
             c->Attribs[9] = 0x37;
 
-            conv(prj, 1, false);
+            CharProject_SetColouringMethod(prj, 1, false);
             Assert.Equal(11, t->Colours[0]);
-            conv(prj, 0, true);
-            conv(prj, 1, true);
+            CharProject_SetColouringMethod(prj, 0, true);
+            CharProject_SetColouringMethod(prj, 1, true);
             Assert.Equal(5, t->Colours[255]);
             Assert.Equal(0x37, c->Attribs[9]);
-            conv(prj, 0, true);
-            conv(prj, 2, true);
+            CharProject_SetColouringMethod(prj, 0, true);
+            CharProject_SetColouringMethod(prj, 2, true);
             Assert.Equal(0x35, c->Attribs[9]);
 
-            conv(prj, 1, false);
+            CharProject_SetColouringMethod(prj, 1, false);
             t->Data[0] = 1; t->Data[1] = 2; t->Colours[0] = 3;
             t->Data[4] = 2; t->Data[5] = 4; t->Colours[1] = 6;
-            conv(prj, 2, true);
+            CharProject_SetColouringMethod(prj, 2, true);
             Assert.Equal(new byte[] { 3, 3, 6, 3, 0x35 }, new[] { c->Attribs[1], c->Attribs[2], c->Attribs[4], c->Attribs[0], c->Attribs[9] });
 
             c->Attribs[1] = 0x27;
-            conv(prj, 1, true);
+            CharProject_SetColouringMethod(prj, 1, true);
             Assert.Equal(new byte[] { 7, 3, 3 }, new[] { t->Colours[0], t->Colours[1], t->Colours[2] });
             CharProject_Delete(prj);
         }
 
         [Fact]
-        public void SettileMergesIdenticalBlocksAndCnvmodeGivesTheCharMapBack()
+        public void EnableTileSystemMergesIdenticalBlocksAndDisableGivesTheCharMapBack()
         {
             C64_CharProject* prj = CharProject_New();
             ushort[] chars = { 1, 2, 1, 2, 7, 8, 3, 4, 3, 4, 9, 9 };
-            cnvmode(prj);
+            CharProject_DisableTileSystem(prj);
             Assert.Equal(1u, prj->TileArray->Quantity);
             TileMap_SetSize(prj->Map, 6, 2);
             for (int i = 0; i < 12; i++) prj->Map->Data[i] = chars[i];
 
-            settile(prj, 2, 2);
+            CharProject_EnableTileSystem(prj, 2, 2);
             Assert.Equal(1, prj->TileMode);
             Assert.Equal(2u, prj->TileArray->Quantity);
             Assert.Equal(new ushort[] { 0, 0, 1 }, new[] { prj->Map->Data[0], prj->Map->Data[1], prj->Map->Data[2] });
             Assert.Equal(new uint[] { 3, 1 }, new[] { prj->Map->Width, prj->Map->Height });
 
-            cnvmode(prj);
+            CharProject_DisableTileSystem(prj);
             Assert.Equal(0, prj->TileMode);
             Assert.Equal(new uint[] { 6, 2 }, new[] { prj->Map->Width, prj->Map->Height });
             Assert.Equal(chars, Enumerable.Range(0, 12).Select(i => prj->Map->Data[i]));
 
-            settile(prj, 4, 3);
+            CharProject_EnableTileSystem(prj, 4, 3);
             Assert.Equal(new ushort[] { 7, 8, 0, 0, 9, 9, 0, 0, 0, 0, 0, 0 }, Enumerable.Range(12, 12).Select(i => prj->TileArray->Data[i]));
 
-            conv(prj, 1, false);
+            CharProject_SetColouringMethod(prj, 1, false);
             prj->TileArray->Colours[1] = 6;
-            cnvmode(prj);
+            CharProject_DisableTileSystem(prj);
             Assert.Equal(2, prj->CharacterColorMode);
             Assert.Equal(new byte[] { 11, 6, 6 }, new[] { prj->CharArray->Attribs[1], prj->CharArray->Attribs[7], prj->CharArray->Attribs[9] });
             CharProject_Delete(prj);
@@ -128,7 +128,7 @@ namespace CharPad.Tests
             {
                 C64_CharProject* prj = App.Project(form);
                 FormProject palette = App.Field<FormProject>(form, "formProject");
-                cnvmode(prj);
+                CharProject_DisableTileSystem(prj);
                 prj->ResetStates = 1;
                 App.Click(form, "timer1_Tick");
                 Assert.Equal(4, form.MdiChildren.Count(f => f.Visible));

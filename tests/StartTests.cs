@@ -91,9 +91,9 @@ namespace CharPad.Tests
                 Assert.Equal(0x80, prj->CharArray->Data[0]);
                 App.Click(form, "mnu_Undo_Click");
                 Assert.Equal(0, prj->CharArray->Data[0]);
-                Assert.Equal(0, prj->mode);
+                Assert.Equal(0, prj->MulticolourMode);
                 App.Click(form, "mnu_Undo_Click");
-                Assert.Equal(1, prj->mode);
+                Assert.Equal(1, prj->MulticolourMode);
                 Assert.False(CharProject_UndoAvailable(prj, false));
             }
         }

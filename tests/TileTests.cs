@@ -42,7 +42,7 @@ namespace CharPad.Tests
                 FormTiles tiles = App.Field<FormTiles>(form, "formTiles");
                 TileArray_InitMaskPattern(prj->TileArray);
 
-                Assert.True(SetDimensions_CharsetAndTiles(prj->TileArray, 3, 1, true));
+                Assert.True(TileArray_SetTileSize(prj->TileArray, 3, 1, true));
                 tiles.UpdateForm();
 
                 ushort* t5 = prj->TileArray->Data + 5 * 3;
@@ -127,7 +127,7 @@ namespace CharPad.Tests
                 byte* d = prj->CharArray->Data;
                 ushort* cells = stackalloc ushort[] { 1, 2, 3, 4 };
 
-                prj->mode = 0;
+                prj->MulticolourMode = 0;
                 for (int y = 0; y < 8; y++)
                     d[8 + y] = 0x10;
                 CharGrid_FloodFill(prj, cells, 2, 1, -1, 0, 0, 3);
@@ -135,7 +135,7 @@ namespace CharPad.Tests
                 CharGrid_FloodFill(prj, cells, 2, 1, -1, 5, 7, 2);
                 Assert.True(d[15] == 0xFF && d[16] == 0xFF && d[23] == 0xFF);
 
-                prj->mode = 1;
+                prj->MulticolourMode = 1;
                 CharGrid_PaintPixel(prj, cells + 2, 2, 1, -1, 7, 7, 1, 2);
                 CharGrid_PaintPixel(prj, cells, 2, 2, -1, 15, 15, 2, 2);
                 Assert.True(d[24 + 7] == 0x01 && d[32 + 7] == 0x42 && d[32] == 0 && d[24] == 0);

@@ -52,7 +52,7 @@ typedef struct {
     C64_TileMap *Map;           /* 16 */
     void *undo;                 /* 24: engine private undo history */
     uint8_t TileMode;           /* 32 */
-    uint8_t mode;               /* 33: multi-colour mode */
+    uint8_t MulticolourMode;    /* 33: multi-colour mode */
     uint8_t CharacterColorMode; /* 34: 0 global, 1 per tile, 2 per character */
     uint8_t pen;                /* 35 */
     uint8_t material;           /* 36 */

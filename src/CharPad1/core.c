@@ -101,7 +101,7 @@ uint32_t CharProject_Serialize(const C64_CharProject *prj, uint8_t *buf)
     buf[3] = 5;
     memcpy(buf + 4, prj->cibuf + 15, 4);
     buf[8] = prj->CharacterColorMode;
-    buf[9] = (prj->TileMode ? 1 : 0) | (prj->cset_compressed ? 0 : 2) | (prj->mode ? 4 : 0);
+    buf[9] = (prj->TileMode ? 1 : 0) | (prj->cset_compressed ? 0 : 2) | (prj->MulticolourMode ? 4 : 0);
     put16(buf + 10, c->Quantity - 1);
     put16(buf + 12, t->Quantity - 1);
     buf[14] = t->Width; buf[15] = t->Height;
@@ -136,7 +136,7 @@ int CharProject_Deserialize(C64_CharProject *prj, const uint8_t *buf, uint32_t l
     prj->CharacterColorMode = buf[8];
     prj->TileMode = tilemode;
     prj->cset_compressed = (buf[9] & 2) ? 0 : 1;
-    prj->mode = (buf[9] & 4) ? 1 : 0;
+    prj->MulticolourMode = (buf[9] & 4) ? 1 : 0;
     n = CTM_HEADER;
     CharArray_Resize(prj->CharArray, chars);
     memcpy(prj->CharArray->Data, buf + n, chars * 8); n += chars * 8;
@@ -167,7 +167,7 @@ EXPORT C64_CharProject *CharProject_New(void)
     TileArray_Resize(prj->TileArray, 256, 2, 2);
     TileMap_Resize(prj->Map, 40, 25);
     prj->TileMode = 1;
-    prj->mode = 1;
+    prj->MulticolourMode = 1;
     prj->CharacterColorMode = 0;
     prj->pen = 3;
     prj->cset_compressed = 1;
@@ -315,14 +315,14 @@ EXPORT void TileMap_InitDefaultMap(C64_TileMap *map)
 }
 
 /* Clamps the tile selection to last. */
-EXPORT void DetermineChar_SelectedTile(C64_TileArray *tiles, uint32_t last)
+EXPORT void TileArray_ClampSelection(C64_TileArray *tiles, uint32_t last)
 {
     tiles->Selected = clamp(tiles->Selected, last);
     tiles->SelEnd = clamp(tiles->SelEnd, last);
 }
 
 /* Resizes every tile keeping its top-left part (blank tiles when keep is 0). */
-EXPORT uint8_t SetDimensions_CharsetAndTiles(C64_TileArray *tiles, int width, int height, uint8_t keep)
+EXPORT uint8_t TileArray_SetTileSize(C64_TileArray *tiles, int width, int height, uint8_t keep)
 {
     if (width < 1 || width > MAX_TILE_DIM || height < 1 || height > MAX_TILE_DIM) return 0;
     if (!keep) memset(tiles->Data, 0, tiles->Quantity * tiles->Width * tiles->Height * 2);

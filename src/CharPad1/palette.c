@@ -2,7 +2,7 @@
 #include "CharPad1.h"
 
 /* Sets the colouring method; with translate the colours are carried over from the old method. */
-EXPORT void conv(C64_CharProject *prj, int method, uint8_t translate)
+EXPORT void CharProject_SetColouringMethod(C64_CharProject *prj, int method, uint8_t translate)
 {
     C64_CharArray *c = prj->CharArray;
     C64_TileArray *t = prj->TileArray;
@@ -32,7 +32,7 @@ EXPORT void conv(C64_CharProject *prj, int method, uint8_t translate)
 
 /* Tile system on: the char map is cut into w x h blocks, one tile per distinct block (cells past
    the map's edge are character 0); the map becomes tile numbers. Nothing changes past 8192 tiles. */
-EXPORT void settile(C64_CharProject *prj, int w, int h)
+EXPORT void CharProject_EnableTileSystem(C64_CharProject *prj, int w, int h)
 {
     C64_TileMap *m = prj->Map;
     C64_TileArray *t = prj->TileArray;
@@ -66,7 +66,7 @@ EXPORT void settile(C64_CharProject *prj, int w, int h)
 
 /* Tile system off: the map is expanded into the characters of its tiles; the tile set is left
    with one blank tile; per-tile colours pass to the characters. Nothing changes past a map of 8192 x 8192. */
-EXPORT void cnvmode(C64_CharProject *prj)
+EXPORT void CharProject_DisableTileSystem(C64_CharProject *prj)
 {
     C64_TileMap *m = prj->Map;
     C64_TileArray *t = prj->TileArray;
@@ -74,7 +74,7 @@ EXPORT void cnvmode(C64_CharProject *prj)
     uint16_t *map;
 
     if (mw > MAX_MAP_DIM || mh > MAX_MAP_DIM) return;
-    if (prj->CharacterColorMode == 1) conv(prj, 2, 1);
+    if (prj->CharacterColorMode == 1) CharProject_SetColouringMethod(prj, 2, 1);
     map = malloc((size_t)mw * mh * 2);
     for (y = 0; y < mh; y++)
         for (x = 0; x < mw; x++)

@@ -15,7 +15,7 @@ int Cell_PixelWidth(const C64_CharProject *p, uint32_t chr, int tile)
 {
     int col = p->CharacterColorMode == 2 ? p->CharArray->Attribs[chr] & 15
         : p->CharacterColorMode == 1 && tile >= 0 ? p->TileArray->Colours[tile] & 15 : p->cibuf[18];
-    return p->mode && col >= 8 ? 2 : 1;
+    return p->MulticolourMode && col >= 8 ? 2 : 1;
 }
 
 /* The pixel's row byte, its bit shift and its width in columns (2 in a multi-colour cell). */
