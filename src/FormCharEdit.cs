@@ -55,18 +55,13 @@ public unsafe partial class FormCharEdit : Form
 	{
 		if (this.components != null)
 		{
-			IDisposable dispo = this.components;
-			dispo?.Dispose();
+			this.components.Dispose();
 		}
 	}
 
 	protected unsafe void InitializeComponent()
 	{
-		System.ComponentModel.ComponentResourceManager resources = (System.ComponentModel.ComponentResourceManager)null;
-		ToolStripItem[] items = null;
-		ToolStripItem[] items2 = (ToolStripItem[])null;
-		items = null;
-		resources = new System.ComponentModel.ComponentResourceManager(typeof(FormCharEdit));
+		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormCharEdit));
 		this.toolStrip1 = new ToolStrip();
 		this.btn_Pen1 = new ToolStripButton();
 		this.btn_Pen2 = new ToolStripButton();
@@ -79,11 +74,7 @@ public unsafe partial class FormCharEdit : Form
 		this.statusStrip1.SuspendLayout();
 		this.SuspendLayout();
 		this.toolStrip1.ImageScalingSize = new System.Drawing.Size(18, 18);
-		items = new ToolStripItem[3];
-		items[0] = this.btn_Pen1;
-		items[1] = this.btn_Pen2;
-		items[2] = this.btn_Flood;
-		this.toolStrip1.Items.AddRange(items);
+		this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.btn_Pen1, this.btn_Pen2, this.btn_Flood });
 		this.toolStrip1.Location = new System.Drawing.Point(0, 0);
 		this.toolStrip1.Name = "toolStrip1";
 		this.toolStrip1.Size = new System.Drawing.Size(136, 25);
@@ -97,21 +88,21 @@ public unsafe partial class FormCharEdit : Form
 		this.btn_Pen1.Name = "btn_Pen1";
 		this.btn_Pen1.Size = new System.Drawing.Size(23, 22);
 		this.btn_Pen1.Text = "Pen Tool : Size 1";
-		this.btn_Pen1.Click += (EventHandler)this.btn_Pen1_Click;
+		this.btn_Pen1.Click += this.btn_Pen1_Click;
 		this.btn_Pen2.DisplayStyle = ToolStripItemDisplayStyle.Image;
 		this.btn_Pen2.Image = ((System.Drawing.Image)(resources.GetObject("btn_Pen2.Image")));
 		this.btn_Pen2.ImageTransparentColor = System.Drawing.Color.Silver;
 		this.btn_Pen2.Name = "btn_Pen2";
 		this.btn_Pen2.Size = new System.Drawing.Size(23, 22);
 		this.btn_Pen2.Text = "Pen Tool : Size 2";
-		this.btn_Pen2.Click += (EventHandler)this.btn_Pen2_Click;
+		this.btn_Pen2.Click += this.btn_Pen2_Click;
 		this.btn_Flood.DisplayStyle = ToolStripItemDisplayStyle.Image;
 		this.btn_Flood.Image = ((System.Drawing.Image)(resources.GetObject("btn_Flood.Image")));
 		this.btn_Flood.ImageTransparentColor = System.Drawing.Color.Silver;
 		this.btn_Flood.Name = "btn_Flood";
 		this.btn_Flood.Size = new System.Drawing.Size(23, 22);
 		this.btn_Flood.Text = "Flood Fill Tool";
-		this.btn_Flood.Click += (EventHandler)this.btn_Flood_Click;
+		this.btn_Flood.Click += this.btn_Flood_Click;
 		this.pbx_Edit.BackColor = SystemColors.ControlDarkDark;
 		this.pbx_Edit.Cursor = Cursors.Default;
 		this.pbx_Edit.Location = new System.Drawing.Point(4, 28);
@@ -119,15 +110,13 @@ public unsafe partial class FormCharEdit : Form
 		this.pbx_Edit.Size = new System.Drawing.Size(128, 128);
 		this.pbx_Edit.TabIndex = 23;
 		this.pbx_Edit.TabStop = false;
-		this.pbx_Edit.MouseLeave += (EventHandler)this.pbx_Edit_MouseLeave;
-		this.pbx_Edit.MouseMove += (MouseEventHandler)this.pbx_Edit_MouseMove;
-		this.pbx_Edit.MouseDown += (MouseEventHandler)this.pbx_Edit_MouseDown;
-		this.pbx_Edit.Paint += (PaintEventHandler)this.pbx_Edit_Paint;
-		this.pbx_Edit.MouseUp += (MouseEventHandler)this.pbx_Edit_MouseUp;
+		this.pbx_Edit.MouseLeave += this.pbx_Edit_MouseLeave;
+		this.pbx_Edit.MouseMove += this.pbx_Edit_MouseMove;
+		this.pbx_Edit.MouseDown += this.pbx_Edit_MouseDown;
+		this.pbx_Edit.Paint += this.pbx_Edit_Paint;
+		this.pbx_Edit.MouseUp += this.pbx_Edit_MouseUp;
 		this.statusStrip1.GripStyle = ToolStripGripStyle.Visible;
-		items2 = new ToolStripItem[1];
-		items2[0] = this.toolStripStatusLabel1;
-		this.statusStrip1.Items.AddRange(items2);
+		this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1 });
 		this.statusStrip1.Location = new System.Drawing.Point(0, 163);
 		this.statusStrip1.Name = "statusStrip1";
 		this.statusStrip1.Size = new System.Drawing.Size(136, 22);
@@ -140,9 +129,9 @@ public unsafe partial class FormCharEdit : Form
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 		this.AutoScaleMode = AutoScaleMode.Font;
 		this.ClientSize = new System.Drawing.Size(136, 185);
-		this.Controls.Add((Control)this.statusStrip1);
-		this.Controls.Add((Control)this.pbx_Edit);
-		this.Controls.Add((Control)this.toolStrip1);
+		this.Controls.Add(this.statusStrip1);
+		this.Controls.Add(this.pbx_Edit);
+		this.Controls.Add(this.toolStrip1);
 		this.DoubleBuffered = true;
 		this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
 		this.MaximizeBox = false;
@@ -152,7 +141,7 @@ public unsafe partial class FormCharEdit : Form
 		this.ShowInTaskbar = false;
 		this.StartPosition = FormStartPosition.Manual;
 		this.Text = "Char Editor";
-		this.FormClosing += (FormClosingEventHandler)this.FormTools_FormClosing;
+		this.FormClosing += this.FormCharEdit_FormClosing;
 		this.toolStrip1.ResumeLayout(false);
 		this.toolStrip1.PerformLayout();
 		((System.ComponentModel.ISupportInitialize)this.pbx_Edit).EndInit();
@@ -166,7 +155,7 @@ public unsafe partial class FormCharEdit : Form
 	/// <summary>
 	/// A user close only hides the editor, so it keeps its tool selection for the next show.
 	/// </summary>
-	private void FormTools_FormClosing(object sender, FormClosingEventArgs e)
+	private void FormCharEdit_FormClosing(object sender, FormClosingEventArgs e)
 	{
 		if (e.CloseReason == CloseReason.UserClosing)
 		{
@@ -182,14 +171,13 @@ public unsafe partial class FormCharEdit : Form
 
 	private unsafe void pbx_Edit_MouseUp(object? sender, MouseEventArgs e)
 	{
-		// Runs once per stroke, on release. After the Module1 call, the bytes at offsets 41 to 44
-		// of the project are set to 1 to flag the data as changed. These offsets must match the
-		// layout of C64_CharProject.
+		// Runs once per stroke, on release. After the Module1 call, the project is flagged for the
+		// other windows to update.
 		Module1.CharProject_DataChanged(this.prj);
-		*((sbyte*)this.prj + 41) = 1;
-		*((sbyte*)this.prj + 42) = 1;
-		*((sbyte*)this.prj + 43) = 1;
-		*((sbyte*)this.prj + 44) = 1;
+		this.prj->ResetStates = 1;
+		this.prj->ReRenderChars = 1;
+		this.prj->ReRenderTiles = 1;
+		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void pbx_Edit_MouseDown(object? sender, MouseEventArgs e)
