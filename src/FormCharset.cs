@@ -15,17 +15,17 @@ public unsafe partial class FormCharset : Form
 	/// </summary>
 	private unsafe C64_CharProject* prj;
 
-	private unsafe Bitmap bmp_buf;
+	private Bitmap bmp_buf;
 
 	/// <summary>
 	/// Screen pixels per character pixel, kept between 2 and 10 by the zoom buttons. A character
 	/// cell is zoom * 8 pixels, for example 24 at zoom 3.
 	/// </summary>
-	private unsafe int zoom;
+	private int zoom;
 
-	private unsafe bool data_modified;
+	private bool data_modified;
 
-	private unsafe bool selection_modified;
+	private bool selection_modified;
 
 	private ToolStrip toolStrip1;
 
@@ -87,24 +87,18 @@ public unsafe partial class FormCharset : Form
 	{
 		if (this.components != null)
 		{
-			IDisposable dispo = this.components;
-			dispo?.Dispose();
+			this.components.Dispose();
 		}
 
 		if (this.bmp_buf != null)
 		{
-			IDisposable dispo = this.bmp_buf;
-			dispo?.Dispose();
+			this.bmp_buf.Dispose();
 		}
 	}
 
 	protected unsafe void InitializeComponent()
 	{
-		System.ComponentModel.ComponentResourceManager resources = (System.ComponentModel.ComponentResourceManager)null;
-		ToolStripItem[] items = (ToolStripItem[])null;
-		ToolStripItem[] items2 = (ToolStripItem[])null;
-		items = null;
-		resources = new System.ComponentModel.ComponentResourceManager(typeof(FormCharset));
+		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormCharset));
 		this.pbx_Chars = new PictureBox();
 		this.statusStrip1 = new StatusStrip();
 		this.toolStripStatusLabel1 = new ToolStripStatusLabel();
@@ -130,15 +124,12 @@ public unsafe partial class FormCharset : Form
 		this.pbx_Chars.Size = new System.Drawing.Size(320, 240);
 		this.pbx_Chars.TabIndex = 6;
 		this.pbx_Chars.TabStop = false;
-		this.pbx_Chars.MouseLeave += (EventHandler)this.pbx_Chars_MouseLeave;
-		this.pbx_Chars.MouseMove += (MouseEventHandler)this.pbx_Chars_MouseMove;
-		this.pbx_Chars.MouseDown += (MouseEventHandler)this.pbx_Chars_MouseDown;
-		this.pbx_Chars.Paint += (PaintEventHandler)this.pbx_Chars_Paint;
+		this.pbx_Chars.MouseLeave += this.pbx_Chars_MouseLeave;
+		this.pbx_Chars.MouseMove += this.pbx_Chars_MouseMove;
+		this.pbx_Chars.MouseDown += this.pbx_Chars_MouseDown;
+		this.pbx_Chars.Paint += this.pbx_Chars_Paint;
 		this.statusStrip1.GripStyle = ToolStripGripStyle.Visible;
-		items2 = new ToolStripItem[2];
-		items2[0] = this.toolStripStatusLabel1;
-		items2[1] = this.toolStripStatusLabel2;
-		this.statusStrip1.Items.AddRange(items2);
+		this.statusStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripStatusLabel1, this.toolStripStatusLabel2 });
 		this.statusStrip1.Location = new System.Drawing.Point(0, 275);
 		this.statusStrip1.Name = "statusStrip1";
 		this.statusStrip1.Size = new System.Drawing.Size(343, 22);
@@ -162,18 +153,11 @@ public unsafe partial class FormCharset : Form
 		this.scb_Scroll.Name = "scb_Scroll";
 		this.scb_Scroll.Size = new System.Drawing.Size(16, 240);
 		this.scb_Scroll.TabIndex = 17;
-		this.scb_Scroll.ValueChanged += (EventHandler)this.scb_Scroll_ValueChanged;
+		this.scb_Scroll.ValueChanged += this.scb_Scroll_ValueChanged;
 		this.toolStrip1.ImageScalingSize = new System.Drawing.Size(18, 18);
-		items = new ToolStripItem[8];
-		items[0] = this.btn_Shades;
-		items[1] = this.btn_Grid;
-		items[2] = this.btn_Smooth;
-		items[3] = this.btn_ZoomOut;
-		items[4] = this.btn_ZoomIn;
-		items[5] = this.toolStripSeparator2;
-		items[6] = this.tslbl_Quantity;
-		items[7] = this.tstbx_Quantity;
-		this.toolStrip1.Items.AddRange(items);
+		this.toolStrip1.Items.AddRange(new ToolStripItem[] {
+			this.btn_Shades, this.btn_Grid, this.btn_Smooth, this.btn_ZoomOut, this.btn_ZoomIn,
+			this.toolStripSeparator2, this.tslbl_Quantity, this.tstbx_Quantity });
 		this.toolStrip1.Location = new System.Drawing.Point(0, 0);
 		this.toolStrip1.Name = "toolStrip1";
 		this.toolStrip1.Size = new System.Drawing.Size(343, 25);
@@ -185,7 +169,7 @@ public unsafe partial class FormCharset : Form
 		this.btn_Shades.Name = "btn_Shades";
 		this.btn_Shades.Size = new System.Drawing.Size(23, 22);
 		this.btn_Shades.Text = "Material Vision (On/Off)";
-		this.btn_Shades.Click += (EventHandler)this.btn_Shades_Click;
+		this.btn_Shades.Click += this.btn_Shades_Click;
 		this.btn_Grid.Checked = true;
 		this.btn_Grid.CheckState = CheckState.Checked;
 		this.btn_Grid.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -194,28 +178,28 @@ public unsafe partial class FormCharset : Form
 		this.btn_Grid.Name = "btn_Grid";
 		this.btn_Grid.Size = new System.Drawing.Size(23, 22);
 		this.btn_Grid.Text = "Grid (On/Off)";
-		this.btn_Grid.Click += (EventHandler)this.btn_Grid_Click;
+		this.btn_Grid.Click += this.btn_Grid_Click;
 		this.btn_Smooth.DisplayStyle = ToolStripItemDisplayStyle.Image;
 		this.btn_Smooth.Image = ((System.Drawing.Image)(resources.GetObject("btn_Smooth.Image")));
 		this.btn_Smooth.ImageTransparentColor = System.Drawing.Color.Silver;
 		this.btn_Smooth.Name = "btn_Smooth";
 		this.btn_Smooth.Size = new System.Drawing.Size(23, 22);
 		this.btn_Smooth.Text = "Smoothing (On/Off)";
-		this.btn_Smooth.Click += (EventHandler)this.btn_Smooth_Click;
+		this.btn_Smooth.Click += this.btn_Smooth_Click;
 		this.btn_ZoomOut.DisplayStyle = ToolStripItemDisplayStyle.Image;
 		this.btn_ZoomOut.Image = ((System.Drawing.Image)(resources.GetObject("btn_ZoomOut.Image")));
 		this.btn_ZoomOut.ImageTransparentColor = System.Drawing.Color.Silver;
 		this.btn_ZoomOut.Name = "btn_ZoomOut";
 		this.btn_ZoomOut.Size = new System.Drawing.Size(23, 22);
 		this.btn_ZoomOut.Text = "Zoom Out";
-		this.btn_ZoomOut.Click += (EventHandler)this.btn_ZoomOut_Click;
+		this.btn_ZoomOut.Click += this.btn_ZoomOut_Click;
 		this.btn_ZoomIn.DisplayStyle = ToolStripItemDisplayStyle.Image;
 		this.btn_ZoomIn.Image = ((System.Drawing.Image)(resources.GetObject("btn_ZoomIn.Image")));
 		this.btn_ZoomIn.ImageTransparentColor = System.Drawing.Color.Silver;
 		this.btn_ZoomIn.Name = "btn_ZoomIn";
 		this.btn_ZoomIn.Size = new System.Drawing.Size(23, 22);
 		this.btn_ZoomIn.Text = "Zoom In";
-		this.btn_ZoomIn.Click += (EventHandler)this.btn_ZoomIn_Click;
+		this.btn_ZoomIn.Click += this.btn_ZoomIn_Click;
 		this.toolStripSeparator2.Name = "toolStripSeparator2";
 		this.toolStripSeparator2.Size = new System.Drawing.Size(6, 25);
 		this.tslbl_Quantity.Name = "tslbl_Quantity";
@@ -226,14 +210,14 @@ public unsafe partial class FormCharset : Form
 		this.tstbx_Quantity.Name = "tstbx_Quantity";
 		this.tstbx_Quantity.Size = new System.Drawing.Size(50, 25);
 		this.tstbx_Quantity.Text = "256";
-		this.tstbx_Quantity.KeyPress += (KeyPressEventHandler)this.tstbx_Quantity_KeyPress;
+		this.tstbx_Quantity.KeyPress += this.tstbx_Quantity_KeyPress;
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 		this.AutoScaleMode = AutoScaleMode.Font;
 		this.ClientSize = new System.Drawing.Size(343, 297);
-		this.Controls.Add((Control)this.toolStrip1);
-		this.Controls.Add((Control)this.scb_Scroll);
-		this.Controls.Add((Control)this.statusStrip1);
-		this.Controls.Add((Control)this.pbx_Chars);
+		this.Controls.Add(this.toolStrip1);
+		this.Controls.Add(this.scb_Scroll);
+		this.Controls.Add(this.statusStrip1);
+		this.Controls.Add(this.pbx_Chars);
 		this.DoubleBuffered = true;
 		this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 		this.MaximizeBox = false;
@@ -243,8 +227,8 @@ public unsafe partial class FormCharset : Form
 		this.ShowInTaskbar = false;
 		this.StartPosition = FormStartPosition.Manual;
 		this.Text = "Character Set";
-		this.ClientSizeChanged += (EventHandler)this.FormCharset_ClientSizeChanged;
-		this.FormClosing += (FormClosingEventHandler)this.FormCharset_FormClosing;
+		this.ClientSizeChanged += this.FormCharset_ClientSizeChanged;
+		this.FormClosing += this.FormCharset_FormClosing;
 		((System.ComponentModel.ISupportInitialize)this.pbx_Chars).EndInit();
 		this.statusStrip1.ResumeLayout(false);
 		this.statusStrip1.PerformLayout();
@@ -289,11 +273,10 @@ public unsafe partial class FormCharset : Form
 		int blocksize;
 		Pen pen_grid = null;
 		int B_Num_V;
-		int bl7 = this.zoom * 8;
 		blocksize = this.zoom * 8;
 		// Only whole columns are shown, but rows round up so a part-visible bottom row is still
 		// drawn. A 320 by 250 box at zoom 2 gives 20 columns and 16 rows.
-		int B_Num_H = this.pbx_Chars.Width / bl7;
+		int B_Num_H = this.pbx_Chars.Width / blocksize;
 		B_Num_V = this.pbx_Chars.Height / blocksize;
 		if (this.pbx_Chars.Height % blocksize != 0)
 			B_Num_V = B_Num_V + 1;
@@ -318,20 +301,19 @@ public unsafe partial class FormCharset : Form
 		if (this.btn_Grid.Checked)
 		{
 			pen_grid.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
-			for (i = 0; i < B_Num_H * bl7; i = i + bl7)
+			for (i = 0; i < B_Num_H * blocksize; i = i + blocksize)
 			{
 				e.Graphics.DrawLine(pen_grid, i, 0, i, B_Num_V * blocksize);
 			}
 
 			for (j = 0; j < B_Num_V * blocksize; j = j + blocksize)
 			{
-				e.Graphics.DrawLine(pen_grid, 0, j, B_Num_H * bl7, j);
+				e.Graphics.DrawLine(pen_grid, 0, j, B_Num_H * blocksize, j);
 			}
 		}
 
 		// A new pen is made on every paint, so it is disposed here.
-		IDisposable dispo = pen_grid;
-		dispo?.Dispose();
+		pen_grid.Dispose();
 	}
 
 	/// <summary>
@@ -342,34 +324,30 @@ public unsafe partial class FormCharset : Form
 	{
 		int B_Num_V;
 		bool chars;
-		IDisposable dispo;
 		int blocksize;
-		bool grid;
-		int B_Num_H, _skip;
-		int bl7 = this.zoom * 8;
+		bool shades;
+		int B_Num_H, skip;
 		blocksize = this.zoom * 8;
-		_skip = this.scb_Scroll.Value;
-		B_Num_H = this.pbx_Chars.Width / bl7;
+		skip = this.scb_Scroll.Value;
+		B_Num_H = this.pbx_Chars.Width / blocksize;
 		B_Num_V = this.pbx_Chars.Height / blocksize;
 		if (this.pbx_Chars.Height % blocksize != 0)
 			B_Num_V = B_Num_V + 1;
 		if (this.bmp_buf != null)
 		{
-			dispo = this.bmp_buf;
-			dispo?.Dispose();
+			this.bmp_buf.Dispose();
 		}
 
-		// The shaded-view button, not the grid button, drives the last argument. Grid lines come
-		// from Paint.
+		// Grid lines come from Paint.
 		chars = true;
 		if (this.btn_Shades.Checked)
-			grid = true;
+			shades = true;
 		else
 		{
-			grid = false;
+			shades = false;
 		}
 
-		this.bmp_buf = Module1.RenderItems(this.prj, B_Num_H, B_Num_V, _skip, chars, grid);
+		this.bmp_buf = Module1.RenderItems(this.prj, B_Num_H, B_Num_V, skip, chars, shades);
 	}
 
 	/// <summary>
@@ -377,11 +355,11 @@ public unsafe partial class FormCharset : Form
 	/// </summary>
 	private unsafe int CharAt(int x, int y)
 	{
-		int bl7 = this.zoom * 8;
-		int B_Num_H = this.pbx_Chars.Width / bl7;
-		if (x < 0 || y < 0 || x / bl7 >= B_Num_H)
+		int blocksize = this.zoom * 8;
+		int B_Num_H = this.pbx_Chars.Width / blocksize;
+		if (x < 0 || y < 0 || x / blocksize >= B_Num_H)
 			return -1;
-		int n = (this.scb_Scroll.Value + y / bl7) * B_Num_H + x / bl7;
+		int n = (this.scb_Scroll.Value + y / blocksize) * B_Num_H + x / blocksize;
 		return n < this.prj->CharArray->Quantity ? n : -1;
 	}
 
@@ -524,10 +502,10 @@ public unsafe partial class FormCharset : Form
 	/// </summary>
 	public unsafe void UpdateForm()
 	{
-		int bl7 = this.zoom * 8;
-		int B_Num_H = Math.Max(1, this.pbx_Chars.Width / bl7);
+		int blocksize = this.zoom * 8;
+		int B_Num_H = Math.Max(1, this.pbx_Chars.Width / blocksize);
 		int rows = ((int)this.prj->CharArray->Quantity + B_Num_H - 1) / B_Num_H;
-		this.scb_Scroll.Maximum = Math.Max(0, rows - this.pbx_Chars.Height / bl7);
+		this.scb_Scroll.Maximum = Math.Max(0, rows - this.pbx_Chars.Height / blocksize);
 		this.tstbx_Quantity.Text = this.prj->CharArray->Quantity.ToString();
 		this.toolStripStatusLabel2.Text = "Data Size: " + this.prj->CharArray->Quantity * 8 + " Bytes";
 		this.pbx_Chars.Refresh();

@@ -72,10 +72,7 @@ namespace CharPad
 
 		protected void InitializeComponent()
 		{
-			System.Resources.ResourceManager resources = null;
-			System.Windows.Forms.ToolStripItem[] parent = null;
-			System.Windows.Forms.ToolStripItem[] toolStripArray2 = null;
-			resources = new System.ComponentModel.ComponentResourceManager(typeof(CharPad.FormTileEdit));
+			System.Resources.ResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CharPad.FormTileEdit));
 			this.toolStrip1 = new System.Windows.Forms.ToolStrip();
 			this.btn_Pen1 = new System.Windows.Forms.ToolStripButton();
 			this.btn_Pen2 = new System.Windows.Forms.ToolStripButton();
@@ -94,10 +91,9 @@ namespace CharPad
 			((System.ComponentModel.ISupportInitialize)this.pbx_Edit).BeginInit();
 			base.SuspendLayout();
 			this.toolStrip1.ImageScalingSize = new System.Drawing.Size(18, 18);
-			parent = new System.Windows.Forms.ToolStripItem[] { 
+			this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { 
                 this.btn_Pen1, this.btn_Pen2, this.btn_Flood, this.btn_Char, this.toolStripSeparator1, this.btn_ZoomOut, this.btn_ZoomIn
-             };
-			this.toolStrip1.Items.AddRange(parent);
+             });
 			this.toolStrip1.Location = new System.Drawing.Point(0, 0);
 			this.toolStrip1.Name = "toolStrip1";
 			this.toolStrip1.Size = new System.Drawing.Size(279, 25);
@@ -107,102 +103,72 @@ namespace CharPad
 			this.btn_Pen1.CheckState = System.Windows.Forms.CheckState.Checked;
 			this.btn_Pen1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btn_Pen1.Image = (Image)resources.GetObject("btn_Pen1.Image");
-
-			Color tc1 = Color.Silver;
-			this.btn_Pen1.ImageTransparentColor = tc1;
-
-
+			this.btn_Pen1.ImageTransparentColor = Color.Silver;
 			this.btn_Pen1.Name = "btn_Pen1";
-			this.btn_Pen1.Size = new System.Drawing.Size(0x17, 0x16);
+			this.btn_Pen1.Size = new System.Drawing.Size(23, 22);
 			this.btn_Pen1.Text = "Pen Tool : Size 1";
 			this.btn_Pen1.Click += new System.EventHandler(btn_Pen1_Click);
 			this.btn_Pen2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btn_Pen2.Image = (Image)resources.GetObject("btn_Pen2.Image");
-
-			Color tc2 = Color.Silver;
-			this.btn_Pen2.ImageTransparentColor = tc2;
-
-
+			this.btn_Pen2.ImageTransparentColor = Color.Silver;
 			this.btn_Pen2.Name = "btn_Pen2";
-			this.btn_Pen2.Size = new System.Drawing.Size(0x17, 0x16);
+			this.btn_Pen2.Size = new System.Drawing.Size(23, 22);
 			this.btn_Pen2.Text = "Pen Tool : Size 2";
 			this.btn_Pen2.Click += new System.EventHandler(btn_Pen2_Click);
 			this.btn_Flood.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btn_Flood.Image = (Image)resources.GetObject("btn_Flood.Image");
-
-			Color tc3 = Color.Silver;
-			this.btn_Flood.ImageTransparentColor = tc3;	
-
-
+			this.btn_Flood.ImageTransparentColor = Color.Silver;
 			this.btn_Flood.Name = "btn_Flood";
-			this.btn_Flood.Size = new System.Drawing.Size(0x17, 0x16);
+			this.btn_Flood.Size = new System.Drawing.Size(23, 22);
 			this.btn_Flood.Text = "Flood Fill Tool";
 			this.btn_Flood.Click += new System.EventHandler(btn_Flood_Click);
 			this.btn_Char.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btn_Char.Image = (Image)resources.GetObject("btn_Char.Image");
-
-			Color tc4 = Color.Silver;
-			this.btn_Char.ImageTransparentColor = tc4;
-
-
-
+			this.btn_Char.ImageTransparentColor = Color.Silver;
 			this.btn_Char.Name = "btn_Char";
-			this.btn_Char.Size = new System.Drawing.Size(0x17, 0x16);
+			this.btn_Char.Size = new System.Drawing.Size(23, 22);
 			this.btn_Char.Text = "Char Paint Tool";
 			this.btn_Char.Click += new System.EventHandler(btn_Char_Click);
 			this.toolStripSeparator1.Name = "toolStripSeparator1";
-			this.toolStripSeparator1.Size = new System.Drawing.Size(6, 0x19);
+			this.toolStripSeparator1.Size = new System.Drawing.Size(6, 25);
 			this.btn_ZoomOut.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btn_ZoomOut.Image = (Image)resources.GetObject("btn_ZoomOut.Image");
-
-			Color tc5 = Color.Silver;
-			this.btn_ZoomOut.ImageTransparentColor = tc5;
-
-
-
+			this.btn_ZoomOut.ImageTransparentColor = Color.Silver;
 			this.btn_ZoomOut.Name = "btn_ZoomOut";
-			this.btn_ZoomOut.Size = new System.Drawing.Size(0x17, 0x16);
+			this.btn_ZoomOut.Size = new System.Drawing.Size(23, 22);
 			this.btn_ZoomOut.Text = "Zoom Out";
 			this.btn_ZoomOut.Click += new System.EventHandler(btn_ZoomOut_Click);
 			this.btn_ZoomIn.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btn_ZoomIn.Image = (Image)resources.GetObject("btn_ZoomIn.Image");
-
-			Color tc6 = Color.Silver;
-			this.btn_ZoomIn.ImageTransparentColor = tc6;	
-
+			this.btn_ZoomIn.ImageTransparentColor = Color.Silver;
 			this.btn_ZoomIn.Name = "btn_ZoomIn";
-			this.btn_ZoomIn.Size = new System.Drawing.Size(0x17, 0x16);
+			this.btn_ZoomIn.Size = new System.Drawing.Size(23, 22);
 			this.btn_ZoomIn.Text = "Zoom In";
 			this.btn_ZoomIn.Click += new System.EventHandler(btn_ZoomIn_Click);
-			toolStripArray2 = new System.Windows.Forms.ToolStripItem[] { this.toolStripStatusLabel1 };
-			this.statusStrip1.Items.AddRange(toolStripArray2);
-			this.statusStrip1.Location = new System.Drawing.Point(0, 0x137);
+			this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripStatusLabel1 });
+			this.statusStrip1.Location = new System.Drawing.Point(0, 311);
 			this.statusStrip1.Name = "statusStrip1";
-			this.statusStrip1.Size = new System.Drawing.Size(0x117, 0x16);
+			this.statusStrip1.Size = new System.Drawing.Size(279, 22);
 			this.statusStrip1.TabIndex = 2;
 			this.statusStrip1.Text = "statusStrip1";
 			this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
-			this.toolStripStatusLabel1.Size = new System.Drawing.Size(0x26, 0x11);
+			this.toolStripStatusLabel1.Size = new System.Drawing.Size(38, 17);
 			this.toolStripStatusLabel1.Text = "Ready";
 			this.panel1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 			this.panel1.AutoScroll = true;
-
-			Color tc7 = SystemColors.ControlDarkDark;
-			this.panel1.BackColor = tc7;
+			this.panel1.BackColor = SystemColors.ControlDarkDark;
 
 			this.panel1.Controls.Add(this.pbx_Edit);
-			this.panel1.Location = new System.Drawing.Point(4, 0x1c);
+			this.panel1.Location = new System.Drawing.Point(4, 28);
 			this.panel1.Name = "panel1";
-			this.panel1.Size = new System.Drawing.Size(0x10f, 0x113);
+			this.panel1.Size = new System.Drawing.Size(271, 275);
 			this.panel1.TabIndex = 3;
-
-			Color tc8 = SystemColors.Window;
-			this.pbx_Edit.BackColor = tc8;
+			this.pbx_Edit.BackColor = SystemColors.Window;
 
 
 			this.pbx_Edit.Location = new System.Drawing.Point(0, 0);
 			this.pbx_Edit.Name = "pbx_Edit";
-			this.pbx_Edit.Size = new System.Drawing.Size(0x100, 0x100);
+			this.pbx_Edit.Size = new System.Drawing.Size(256, 256);
 			this.pbx_Edit.TabIndex = 1;
 			this.pbx_Edit.TabStop = false;
 			this.pbx_Edit.MouseLeave += new System.EventHandler(pbx_Edit_MouseLeave);
@@ -214,7 +180,7 @@ namespace CharPad
 
 			base.AutoScaleMode = AutoScaleMode.Font;
 			
-			base.ClientSize = new System.Drawing.Size(0x117, 0x14d);
+			base.ClientSize = new System.Drawing.Size(279, 333);
 			base.Controls.Add(this.panel1);
 			base.Controls.Add(this.statusStrip1);
 			base.Controls.Add(this.toolStrip1);
@@ -223,7 +189,7 @@ namespace CharPad
 			base.Icon = (Icon)resources.GetObject("$this.Icon");
 			base.MaximizeBox = false;
 			base.MinimizeBox = false;
-			base.MinimumSize = new System.Drawing.Size(0x80, 0x80);
+			base.MinimumSize = new System.Drawing.Size(128, 128);
 			base.Name = "FormTileEdit";
 			base.ShowInTaskbar = false;
 			base.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
