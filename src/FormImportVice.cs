@@ -83,7 +83,7 @@ public partial class FormImportVice : Form
 		// rips read zeros before any snapshot is loaded.
 		this.ram = (byte*)Module1.@new(65536u);
 		for (i = 0; i < 65536; i++)
-			*(sbyte*)((ulong)ram + (ulong)i) = 0;
+			this.ram[i] = 0;
 
 		this.rc_addr_chars = 0u;
 		this.rc_addr_charattribs = 0u;
@@ -108,7 +108,7 @@ public partial class FormImportVice : Form
 		this.UpdateLabels();
 	}
 
-	private unsafe void ws()
+	private unsafe void ReleaseResources()
 	{
 		if (this.ram != null)
 		{
@@ -118,11 +118,7 @@ public partial class FormImportVice : Form
 		}
 		if (this.components != null)
 		{
-			IDisposable disposable = this.components;
-			if (disposable != null)
-			{
-				disposable.Dispose();
-			}
+			this.components.Dispose();
 		}
 	}
 
@@ -612,19 +608,19 @@ public partial class FormImportVice : Form
 		// in this order and marks the project data as present.
 		scb_Chars.Value = (int)rc_addr_chars;
 		scb_CharAttribs.Value = (int)rc_addr_charattribs;
-		upd_CharAttribsOffset.Value = (decimal)rc_ofst_charattribs;
+		upd_CharAttribsOffset.Value = rc_ofst_charattribs;
 		scb_Tiles.Value = (int)rc_addr_tiles;
-		upd_TilesOffset.Value = (decimal)rc_ofst_tiles;
+		upd_TilesOffset.Value = rc_ofst_tiles;
 		scb_Map.Value = (int)rc_addr_map;
-		upd_MapOffset.Value = (decimal)rc_ofst_map;
-		upd_MapWidth.Value = (decimal)rc_map_wid;
-		upd_MapHeight.Value = (decimal)rc_map_hei;
+		upd_MapOffset.Value = rc_ofst_map;
+		upd_MapWidth.Value = rc_map_wid;
+		upd_MapHeight.Value = rc_map_hei;
 		// A stored index of -1 (no selection at close) is written back as -1, which leaves the
 		// combo box with no selection.
 		cbx_TileDataFormat.SelectedIndex = (int)rc_tile_format;
 		cbx_MapDataFormat.SelectedIndex = (int)rc_map_format;
-		upd_MapCipherXor.Value = (decimal)rc_map_cipher_xor;
-		upd_MapCipherRor.Value = (decimal)rc_map_cipher_ror;
+		upd_MapCipherXor.Value = rc_map_cipher_xor;
+		upd_MapCipherRor.Value = rc_map_cipher_ror;
 	}
 
 	private void FormImportVice_Shown(object sender, EventArgs e)
@@ -681,13 +677,13 @@ public partial class FormImportVice : Form
 		{
 			// A pattern byte of -1 (0xFF read as sbyte) is a wildcard that matches any buffer
 			// byte, including at the first position.
-			if (*(sbyte*)((ulong)buf + (ulong)i) == *seq || *seq == -1)
+			if ((sbyte)buf[i] == *seq || *seq == -1)
 			{
 				int j;
 				int match = 0;
 				for (j = 0; j < seqsz && i + j < bufsz; j++)
 				{
-					if (*(sbyte*)((ulong)buf + (ulong)(i + j)) == *(sbyte*)((ulong)seq + (ulong)j) || *(sbyte*)((ulong)seq + (ulong)j) == -1)
+					if ((sbyte)buf[i + j] == seq[j] || seq[j] == -1)
 						++match;
 				}
 				// Every pattern byte must match or be a wildcard; the first full match wins, so
@@ -845,8 +841,8 @@ public partial class FormImportVice : Form
 	private unsafe void scb_Tiles_ValueChanged(object sender, EventArgs e)
 	{
 		this.UpdateLabels();
-		int pal = cbx_TileDataFormat.SelectedIndex;
-		RipTileData(scb_Tiles.Value * 0x0100 + (int)upd_TilesOffset.Value, pal);
+		int order = cbx_TileDataFormat.SelectedIndex;
+		RipTileData(scb_Tiles.Value * 0x0100 + (int)upd_TilesOffset.Value, order);
 
 		this.prj->ReRenderChars = 1;
 		this.prj->ReRenderTiles = 1;
@@ -856,25 +852,25 @@ public partial class FormImportVice : Form
 	private unsafe void scb_Map_ValueChanged(object sender, EventArgs e)
 	{
 		this.UpdateLabels();
-		int mode = cbx_MapDataFormat.SelectedIndex;
+		int order = cbx_MapDataFormat.SelectedIndex;
 		byte xor = (byte)upd_MapCipherXor.Value;
 		int ror = (int)upd_MapCipherRor.Value;
 		// Map changes re-rip with the current layout order, XOR key and rotate count together, so
 		// every map control must feed all three values.
-		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, mode, xor, ror);
+		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, order, xor, ror);
 
-		// Map changes flag only tile data, unlike the character and attribute handlers, which flag
-		// font, attributes and tiles.
+		// Map changes flag only the map, unlike the character, attribute and tile handlers, which
+		// flag characters, tiles and map.
 		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void upd_MapCipherXor_ValueChanged(object sender, EventArgs e)
 	{
 		this.UpdateLabels();
-		int mode = cbx_MapDataFormat.SelectedIndex;
+		int order = cbx_MapDataFormat.SelectedIndex;
 		byte xor = (byte)upd_MapCipherXor.Value;
 		int ror = (int)upd_MapCipherRor.Value;
-		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, mode, xor, ror);
+		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, order, xor, ror);
 
 		this.prj->ReRenderMap = 1;
 	}
@@ -882,18 +878,18 @@ public partial class FormImportVice : Form
 	private unsafe void upd_MapCipherRor_ValueChanged(object sender, EventArgs e)
 	{
 		this.UpdateLabels();
-		int mode = cbx_MapDataFormat.SelectedIndex;
+		int order = cbx_MapDataFormat.SelectedIndex;
 		byte xor = (byte)upd_MapCipherXor.Value;
 		int ror = (int)upd_MapCipherRor.Value;
-		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, mode, xor, ror);
+		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, order, xor, ror);
 
 		this.prj->ReRenderMap = 1;
 	}
 
 	private unsafe void cbx_TileDataFormat_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		int pal = cbx_TileDataFormat.SelectedIndex;
-		RipTileData((int)(scb_Tiles.Value * 0x0100 + upd_TilesOffset.Value), pal);
+		int order = cbx_TileDataFormat.SelectedIndex;
+		RipTileData((int)(scb_Tiles.Value * 0x0100 + upd_TilesOffset.Value), order);
 
 		this.prj->ReRenderTiles = 1;
 		this.prj->ReRenderMap = 1;
@@ -901,10 +897,10 @@ public partial class FormImportVice : Form
 
 	private unsafe void cbx_MapDataFormat_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		int mode = cbx_MapDataFormat.SelectedIndex;
+		int order = cbx_MapDataFormat.SelectedIndex;
 		byte xor = (byte)upd_MapCipherXor.Value;
 		int ror = (int)upd_MapCipherRor.Value;
-		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, mode, xor, ror);
+		RipMapData(scb_Map.Value * 0x0100 + (int)upd_MapOffset.Value, order, xor, ror);
 
 		this.prj->ReRenderMap = 1;
 	}
@@ -955,7 +951,7 @@ public partial class FormImportVice : Form
 		// The dump is always exactly 65536 bytes, written one byte at a time in address order.
 		for (int i = 0; i < 65536; i++)
 		{
-			fileStream.WriteByte(*(byte*)((ulong)this.ram + (ulong)i));
+			fileStream.WriteByte(this.ram[i]);
 		}
 
 		return true;
@@ -969,7 +965,7 @@ public partial class FormImportVice : Form
 			{
 				// Native memory and components are released only when disposing is true; the
 				// finalizer path does not free the RAM buffer.
-				this.ws();
+				this.ReleaseResources();
 			}
 			finally
 			{
