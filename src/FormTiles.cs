@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 
 namespace CharPad
 {
@@ -326,7 +325,7 @@ namespace CharPad
                 e.Cancel = false;
         }
 
-        public void ResetForm([MarshalAs(UnmanagedType.U1)] bool include_zoom)
+        public void ResetForm(bool include_zoom)
         {
             scb_Scroll.Value = 0;
             btn_Grid.Checked = true;
@@ -489,8 +488,8 @@ namespace CharPad
             // 1, which is 1 x 2; index 7 gives value 8, which is 2 x 1; the last index 62 gives
             // value 63, which is 8 x 8.
             int value = (this.tscbx_Size.SelectedIndex+1);
-            int num_tiles_width = (value / 8) + 1;
-            int num_tiles_height = (value % 8) + 1;
+            int tile_width = (value / 8) + 1;
+            int tile_height = (value % 8) + 1;
 
 			if (this.confirm_size_change)
 			{
@@ -508,10 +507,10 @@ namespace CharPad
 			}
 
 			// Cells a tile gains are of character 0, which tile 0 holds too.
-			bool grows = num_tiles_width > prj->TileArray->Width || num_tiles_height > prj->TileArray->Height;
+			bool grows = tile_width > prj->TileArray->Width || tile_height > prj->TileArray->Height;
 
 			// The project is marked modified only when the new dimensions are accepted.
-			if (proceed && Module1.TileArray_SetTileSize(prj->TileArray, num_tiles_width, num_tiles_height, true))
+			if (proceed && Module1.TileArray_SetTileSize(prj->TileArray, tile_width, tile_height, true))
             {
 				if (grows)
 					prj->cset_compressed = 1;

@@ -1,4 +1,4 @@
-/* CharPad1 engine: compressing and decompressing the character and tile sets (DESIGN §5). */
+/* CharPad1 engine: compressing and decompressing the character and tile sets. */
 #include "CharPad1.h"
 
 /* The character set becomes the old characters order[0..n-1]. */
