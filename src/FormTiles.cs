@@ -488,8 +488,8 @@ namespace CharPad
             // 1, which is 1 x 2; index 7 gives value 8, which is 2 x 1; the last index 62 gives
             // value 63, which is 8 x 8.
             int value = (this.tscbx_Size.SelectedIndex+1);
-            int tile_width = (value / 8) + 1;
-            int tile_height = (value % 8) + 1;
+            int tile_width = (value / Max_Height) + 1;
+            int tile_height = (value % Max_Height) + 1;
 
 			if (this.confirm_size_change)
 			{
@@ -541,7 +541,7 @@ namespace CharPad
             tstbx_Quantity.Text = tiles->Quantity.ToString();
             // The combo shows the current size without asking to change it.
             confirm_size_change = false;
-            tscbx_Size.SelectedIndex = (int)((tiles->Width - 1) * 8 + tiles->Height - 1) - 1;
+            tscbx_Size.SelectedIndex = (int)((tiles->Width - 1) * Max_Height + tiles->Height - 1) - 1;
             confirm_size_change = true;
             toolStripStatusLabel2.Text = "Data Size: " + tiles->Quantity * tiles->Width * tiles->Height + " Bytes";
             pbx_Tiles.Refresh();
